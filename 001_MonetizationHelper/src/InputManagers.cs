@@ -363,9 +363,9 @@ public class InputManagers : MonoBehaviour
 							
 							
 							
-							Vector3 endPointScreen = ray.GetPoint (2f);
+							Vector3 movedPointScreen = ray.GetPoint (2f);
 							if (Input.mousePosition.y > (Camera.main.WorldToScreenPoint (startPointScreen)).y
-							    && (endPointScreen - startPointScreen).magnitude > 0.02f && Storedball != null) {
+							    && (movedPointScreen - startPointScreen).magnitude > 0.02f && Storedball != null) {
 								t += Time.deltaTime;
 							} else {
 								t = 0f;

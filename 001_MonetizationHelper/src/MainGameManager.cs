@@ -24,6 +24,7 @@ public class MainGameManager : MonoBehaviour
 	public ScreenManager _MainScreenManager;
 	public int[] BallTotalCountValue;
 	public bool Loading = true;
+	public bool NEEDMusicPlayer;
 	
 	public int Life;
 	public bool gamestart;
