@@ -1,0 +1,12 @@
+/// <summary>
+/// The languages the game can show.
+/// </summary>
+public enum LanGuage
+{
+	English,
+	Spanish,
+	German,
+	French,
+	Italian,
+	Persian
+}

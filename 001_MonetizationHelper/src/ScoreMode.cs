@@ -1,0 +1,9 @@
+/// <summary>
+/// How a ball went into the basket; ScoreManager scores each kind differently.
+/// </summary>
+public enum ScoreMode
+{
+	Normal,
+	Direct,
+	WallSide
+}

@@ -1,0 +1,96 @@
+using UnityEngine;
+using System.Collections;
+
+/// <summary>
+/// Shows one screen at a time from its screen prefabs, each named by its screen name. LoadScreen
+/// lets the current screen exit and puts a copy of the named prefab ("name(Clone)") under this
+/// object; defaultScreen is loaded in Start. closeScreenManager lets the current screen exit and
+/// then destroys this manager.
+/// </summary>
+public class ScreenManager : MonoBehaviour
+{
+	public GameObject[] _ScreenPrefabs;
+	/// <summary>
+	/// Read in Start, so whoever instantiates this manager can still set it (ShopScreen does).
+	/// </summary>
+	public string defaultScreen;
+	public GUIItemsManager _CurrentScreen;
+
+	private bool mClosing = false;
+
+	void Start()
+	{
+		if (!string.IsNullOrEmpty(defaultScreen))
+		{
+			LoadScreen(defaultScreen);
+		}
+	}
+
+	public void LoadScreen(string screenName)
+	{
+		GameObject prefab = null;
+		if (_ScreenPrefabs != null)
+		{
+			foreach (GameObject screen in _ScreenPrefabs)
+			{
+				if (screen != null && screen.name == screenName)
+					prefab = screen;
+			}
+		}
+		if (prefab == null)
+		{
+			Debug.Log("ScreenManager " + name + ": error, no screen prefab named \"" + screenName + "\"");
+			return;
+		}
+		if (_CurrentScreen != null)
+		{
+			_CurrentScreen.Exit();
+		}
+		GameObject screenObject = Instantiate(prefab);
+		screenObject.transform.SetParent(transform);
+		_CurrentScreen = screenObject.GetComponent<GUIItemsManager>();
+		if (_CurrentScreen != null)
+		{
+			_CurrentScreen._screenManager = this;
+		}
+		else
+		{
+			Debug.Log("ScreenManager " + name + ": error, screen \"" + screenName + "\" has no GUIItemsManager");
+		}
+	}
+
+	public void closeScreenManager()
+	{
+		if (mClosing)
+			return;
+		mClosing = true;
+		if (_CurrentScreen != null)
+		{
+			_CurrentScreen.Exit();
+		}
+		StartCoroutine(DestroyWhenScreenGone());
+	}
+
+	/// <summary>
+	/// Turns the current screen's buttons back on.
+	/// </summary>
+	public void EnableInput()
+	{
+		if (_CurrentScreen == null)
+			return;
+		foreach (GUIItemButton button in _CurrentScreen.GetComponentsInChildren<GUIItemButton>())
+		{
+			button.enabled = true;
+		}
+	}
+
+	IEnumerator DestroyWhenScreenGone()
+	{
+		// The screen destroys itself at the end of its exit animation.
+		while (_CurrentScreen != null)
+		{
+			yield return null;
+		}
+		Destroy(gameObject);
+	}
+}

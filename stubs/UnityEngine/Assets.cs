@@ -1,0 +1,222 @@
+// Stands in for the Unity engine's assets, renderers, audio, the old GUI elements and UnityEngine.UI.Slider: they hold their values, nothing is drawn or heard.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public class Texture : Object
+	{
+	}
+
+	/// <summary>A texture; one made by WWW holds the downloaded bytes.</summary>
+	public class Texture2D : Texture
+	{
+		internal byte[] bytes;
+	}
+
+	/// <summary>Holds its main texture, texture offsets and colours by property name.</summary>
+	public class Material : Object
+	{
+		public Texture mainTexture;
+		readonly Dictionary<string, Vector2> offsets = new Dictionary<string, Vector2>();
+		readonly Dictionary<string, Color> colors = new Dictionary<string, Color>();
+
+		public Material()
+		{
+		}
+
+		public Material(Material source)
+		{
+			name = source.name;
+			mainTexture = source.mainTexture;
+			offsets = new Dictionary<string, Vector2>(source.offsets);
+			colors = new Dictionary<string, Color>(source.colors);
+		}
+
+		public void SetTextureOffset(string name, Vector2 offset)
+		{
+			offsets[name] = offset;
+		}
+
+		public void SetColor(string name, Color color)
+		{
+			colors[name] = color;
+		}
+
+		/// <summary>The colour last set under this name, white when none was set.</summary>
+		public Color GetColor(string name)
+		{
+			Color c;
+			return colors.TryGetValue(name, out c) ? c : Color.white;
+		}
+	}
+
+	/// <summary>Whether it is drawn, and with which material.</summary>
+	public class Renderer : Component
+	{
+		public bool enabled = true;
+		Material m_Material;
+		[NonSerialized] bool ownMaterial;
+
+		/// <summary>This renderer's own copy of its material (made on first use, as Unity does).</summary>
+		public Material material
+		{
+			get
+			{
+				if (!ownMaterial)
+				{
+					m_Material = m_Material != null ? new Material(m_Material) : new Material();
+					ownMaterial = true;
+				}
+				return m_Material;
+			}
+			set
+			{
+				m_Material = value;
+				ownMaterial = true;
+			}
+		}
+	}
+
+	public class MeshRenderer : Renderer
+	{
+	}
+
+	public class TrailRenderer : Renderer
+	{
+	}
+
+	/// <summary>3D text.</summary>
+	public class TextMesh : Component
+	{
+		public string text = "";
+	}
+
+	/// <summary>A sound; placeholders made by the start have length 0.</summary>
+	public class AudioClip : Object
+	{
+		public float length { get; internal set; }
+
+		public bool isReadyToPlay
+		{
+			get { return true; }
+		}
+	}
+
+	public enum FFTWindow
+	{
+		Rectangular,
+		Triangle,
+		Hamming,
+		Hanning,
+		Blackman,
+		BlackmanHarris
+	}
+
+	/// <summary>Plays nothing: Play sets isPlaying, Pause clears it.</summary>
+	public class AudioSource : Behaviour
+	{
+		public AudioClip clip;
+		public float volume = 1f;
+		public bool loop;
+		[NonSerialized] bool playing;
+
+		public bool isPlaying
+		{
+			get { return playing; }
+		}
+
+		public void Play()
+		{
+			playing = true;
+		}
+
+		public void Pause()
+		{
+			playing = false;
+		}
+
+		public void PlayOneShot(AudioClip clip)
+		{
+		}
+
+		public void PlayOneShot(AudioClip clip, float volumeScale)
+		{
+		}
+
+		/// <summary>Silence: numSamples zeros.</summary>
+		public float[] GetSpectrumData(int numSamples, int channel, FFTWindow window)
+		{
+			return new float[numSamples];
+		}
+	}
+
+	/// <summary>A screen-space element placed by its transform's x and y as fractions of the screen.</summary>
+	public class GUIElement : Behaviour
+	{
+		/// <summary>Whether the screen point lies in the element's pixel rectangle (its viewport position plus its inset).</summary>
+		public bool HitTest(Vector3 screenPosition, Camera camera)
+		{
+			Rect inset = PixelInset;
+			Vector3 p = transform.position;
+			float x = p.x * Screen.width + inset.x;
+			float y = p.y * Screen.height + inset.y;
+			return screenPosition.x >= x && screenPosition.x <= x + inset.width && screenPosition.y >= y && screenPosition.y <= y + inset.height;
+		}
+
+		internal virtual Rect PixelInset
+		{
+			get { return new Rect(0f, 0f, 0f, 0f); }
+		}
+	}
+
+	public class GUIText : GUIElement
+	{
+		public string text = "";
+		public int fontSize;
+		public Color color = Color.white;
+	}
+
+	public class GUITexture : GUIElement
+	{
+		public Texture texture;
+		public Rect pixelInset;
+
+		internal override Rect PixelInset
+		{
+			get { return pixelInset; }
+		}
+	}
+
+	/// <summary>Immediate-mode GUI settings; nothing is drawn.</summary>
+	public static class GUI
+	{
+		public static int depth;
+		public static Color color = Color.white;
+	}
+
+	public sealed class GUILayoutOption
+	{
+	}
+
+	public static class GUILayout
+	{
+		public static void Label(string text, params GUILayoutOption[] options)
+		{
+		}
+	}
+
+	[Serializable]
+	public class GUIStyle
+	{
+		public int fontSize;
+	}
+}
+
+namespace UnityEngine.UI
+{
+	/// <summary>Only referenced as a field type.</summary>
+	public class Slider : MonoBehaviour
+	{
+	}
+}
