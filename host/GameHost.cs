@@ -54,7 +54,7 @@ public class GameHost
 
 	public void Wait(float seconds)
 	{
-		int frames = Mathf.Max(1, (int)Math.Round(seconds / Engine.FrameStep));
+		int frames = Math.Max(1, (int)Math.Round(seconds / Engine.FrameStep));
 		for (int i = 0; i < frames && !Quit; i++)
 			Step();
 	}
@@ -103,7 +103,7 @@ public class GameHost
 	{
 		Engine.SetMouse(new Vector3(x1, y1, 0f), true);
 		Step();
-		int frames = Mathf.Max(1, (int)Math.Round(seconds / Engine.FrameStep));
+		int frames = Math.Max(1, (int)Math.Round(seconds / Engine.FrameStep));
 		for (int i = 1; i <= frames; i++)
 		{
 			float k = (float)i / frames;
@@ -136,7 +136,7 @@ public class GameHost
 		return list;
 	}
 
-	/// <summary>Each open screen with its clickable items and visible texts, then the HUD texts.</summary>
+	/// <summary>Each open screen with its buttons and visible texts, then the texts in the court the camera sees (HUD).</summary>
 	public List<string> Show()
 	{
 		List<string> lines = new List<string>();
@@ -147,7 +147,7 @@ public class GameHost
 			List<string> items = new List<string>();
 			Walk(screen.transform, t =>
 			{
-				GUIItem item = t.GetComponent<GUIItem>();
+				GUIItemButton item = t.GetComponent<GUIItemButton>();
 				if (item != null && item.enabled)
 					items.Add(t.name);
 			});
@@ -167,10 +167,19 @@ public class GameHost
 		foreach (GameObject go in Engine.SceneObjects)
 		{
 			TextMesh mesh = go.GetComponent<TextMesh>();
-			if (mesh != null && go.activeInHierarchy && !string.IsNullOrEmpty(mesh.text) && !UnderScreen(go, screens))
+			if (mesh != null && go.activeInHierarchy && !string.IsNullOrEmpty(mesh.text) && !UnderScreen(go, screens) && InView(go))
 				lines.Add("  " + go.name + ": " + mesh.text);
 		}
 		return lines;
+	}
+
+	/// <summary>In front of the main camera and inside its view.</summary>
+	static bool InView(GameObject go)
+	{
+		if (Camera.main == null)
+			return false;
+		Vector3 v = Camera.main.WorldToViewportPoint(go.transform.position);
+		return v.z > 0f && v.x >= 0f && v.x <= 1f && v.y >= 0f && v.y <= 1f;
 	}
 
 	static bool UnderScreen(GameObject go, List<GameObject> screens)

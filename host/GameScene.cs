@@ -83,6 +83,17 @@ public static class GameScene
 		InGameCoinManager coins = handlers.AddComponent<InGameCoinManager>();
 		BallandEnvironmentManager bem = handlers.AddComponent<BallandEnvironmentManager>();
 		FreeCoinsAwardManager free = handlers.AddComponent<FreeCoinsAwardManager>();
+		string[] ballNames = { "ClassicBall", "FireBall", "IceBall", "GoldBall" };
+		int[] prices = { 0, 500, 1000, 2000 };
+		bem.TotalBallsinGame = new BallHandling[4];
+		bem.TotalEnvironments = new EnvironmentHandling[4];
+		for (int i = 0; i < 4; i++)
+		{
+			bem.TotalBallsinGame[i] = new BallHandling { BallName = ballNames[i], BallTypeName = ballNames[i].Replace("Ball", ""), BallValue = prices[i], PageNo = i + 1,
+				GlowColor = Color.white, balldynamicfriction = 0.4f, ballstaticfriction = 0.4f, ballbouncines = 0.6f };
+			bem.TotalEnvironments[i] = new EnvironmentHandling { EnvironmentName = "Arena" + (i + 1), EnvironmentTypeName = "Arena" + (i + 1), EnvironmentValue = prices[i], textcolor = Color.white };
+		}
+		bem.BallPhysicsMaterial = BallMaterial;
 		handlers.AddComponent<FlagHandler>();
 		SoundManager sound = handlers.AddComponent<SoundManager>();
 		SecondSoundManager sound2 = handlers.AddComponent<SecondSoundManager>();
@@ -111,9 +122,12 @@ public static class GameScene
 		im.checkHiddenPlane = Mask("HiddenPlane");
 		im.ballMinXValue = -0.5f;
 		im.ballMaxXValue = 0.5f;
-		im.NormalThrowSpeed1 = 0.1f;
-		im.NormalThrowSpeed2 = 0.15f;
-		im.NormalThrowSpeed3 = 0.2f;
+		// Throw strength by swipe length: with this court a swipe of about 200-250 pixels from a resting
+		// ball toward the hoop drops the ball through the ring, a longer one hits the board first, a much
+		// longer one flies over.
+		im.NormalThrowSpeed1 = -0.14f;
+		im.NormalThrowSpeed2 = -0.06f;
+		im.NormalThrowSpeed3 = 0.3f;
 		im.TimeThrowSpeed1 = 1f;
 		im.TimeThrowSpeed2 = 1f;
 
@@ -126,23 +140,35 @@ public static class GameScene
 		equalizer._EqualizerBars = new EqualizerBar[6];
 		for (int i = 0; i < 6; i++)
 		{
-			equalizer._EqualizerBars[i] = Obj("EqualizerBar" + i, eq).AddComponent<EqualizerBar>();
+			GameObject bar = Obj("EqualizerBar" + i, eq);
+			equalizer._EqualizerBars[i] = bar.AddComponent<EqualizerBar>();
 			equalizer._EqualizerBars[i]._Equalizer = equalizer;
+			equalizer._EqualizerBars[i]._EqualizerUnits = new GameObject[4];
+			for (int u = 0; u < 4; u++)
+			{
+				equalizer._EqualizerBars[i]._EqualizerUnits[u] = Obj("Unit" + u, bar);
+				equalizer._EqualizerBars[i]._EqualizerUnits[u].AddComponent<MeshRenderer>();
+			}
 		}
 		save.equilisier = equalizer;
-		save.spritesheet = Obj("spritesheet", eq).AddComponent<Animation>();
+		GameObject sheet = Obj("spritesheet", eq);
+		sheet.AddComponent<MeshRenderer>();
+		save.spritesheet = sheet.AddComponent<Animation>();
+		save.spritesheet.uvAnimationTileX = 4;
+		save.spritesheet.uvAnimationTileY = 4;
+		save.spritesheet.framesPerSecond = 10;
 
-		// Score texts in the court (3D text meshes)
+		// Score texts in the court (3D text meshes): a board above the hoop, moved into view while playing
 		GameObject scoreTimer = Obj("ScoreTimerText");
 		mgm.ScoreTimerText = scoreTimer;
-		mgm.TimeLeftText = Obj("TimeLeftText", scoreTimer).AddComponent<TextMesh>();
-		mgm.CountText = Obj("CountText", scoreTimer).AddComponent<TextMesh>();
-		mgm.Multiplier = Obj("Multiplier", scoreTimer).AddComponent<TextMesh>();
-		mgm.CenterTopText = Obj("CenterTopText", scoreTimer).AddComponent<TextMesh>();
-		hudManager.TimerCount = Obj("TimerCount", scoreTimer).AddComponent<TextMesh>();
-		hudManager.ScoreCount = Obj("ScoreCount", scoreTimer).AddComponent<TextMesh>();
-		hudManager.CenterValue = Obj("CenterValue", scoreTimer).AddComponent<TextMesh>();
-		hudManager.CenterText1 = Obj("CenterText1", scoreTimer).AddComponent<TextMesh>();
+		mgm.TimeLeftText = Text3D("TimeLeftText", scoreTimer, -0.45f, 1.95f);
+		hudManager.TimerCount = Text3D("TimerCount", scoreTimer, -0.45f, 1.82f);
+		mgm.CountText = Text3D("CountText", scoreTimer, 0f, 1.95f);
+		hudManager.ScoreCount = Text3D("ScoreCount", scoreTimer, 0f, 1.82f);
+		mgm.Multiplier = Text3D("Multiplier", scoreTimer, 0.45f, 1.95f);
+		hudManager.CenterValue = Text3D("CenterValue", scoreTimer, 0.45f, 1.82f);
+		mgm.CenterTopText = Text3D("CenterTopText", scoreTimer, -0.2f, 2.05f);
+		hudManager.CenterText1 = Text3D("CenterText1", scoreTimer, 0.2f, 2.05f);
 
 		// Screen prefabs and the screen managers
 		Dictionary<string, GameObject> screens = BuildScreens(bem, chars);
@@ -209,17 +235,6 @@ public static class GameScene
 		int[] packs = { 1000, 2500, 6000, 12500, 18000, 40000 };
 		coins.Coinhandling = Array.ConvertAll(packs, n => new CoinHandler { PurchasedCoinCount = n });
 
-		string[] ballNames = { "ClassicBall", "FireBall", "IceBall", "GoldBall" };
-		int[] prices = { 0, 500, 1000, 2000 };
-		bem.TotalBallsinGame = new BallHandling[4];
-		bem.TotalEnvironments = new EnvironmentHandling[4];
-		for (int i = 0; i < 4; i++)
-		{
-			bem.TotalBallsinGame[i] = new BallHandling { BallName = ballNames[i], BallTypeName = ballNames[i].Replace("Ball", ""), BallValue = prices[i], PageNo = i + 1,
-				GlowColor = Color.white, balldynamicfriction = 0.4f, ballstaticfriction = 0.4f, ballbouncines = 0.6f };
-			bem.TotalEnvironments[i] = new EnvironmentHandling { EnvironmentName = "Arena" + (i + 1), EnvironmentTypeName = "Arena" + (i + 1), EnvironmentValue = prices[i], textcolor = Color.white };
-		}
-		bem.BallPhysicsMaterial = BallMaterial;
 
 		free.PopupScreenManager = popup;
 		free.GetFreeBallScreenManager = freeBall;
@@ -244,6 +259,13 @@ public static class GameScene
 		Finish();
 	}
 
+	static TextMesh Text3D(string name, GameObject parent, float x, float y)
+	{
+		GameObject go = Obj(name, parent);
+		go.transform.localPosition = new Vector3(x, y, 3.6f);
+		return go.AddComponent<TextMesh>();
+	}
+
 	static UpgradesManager Upgrades()
 	{
 		UpgradesManager u = new UpgradesManager();
@@ -260,19 +282,20 @@ public static class GameScene
 	/// </summary>
 	static GameObject BuildCourt(out GameObject basket)
 	{
+		// Children keep their world pose when parented (as SetParent does), so the court is tilted and
+		// the basket scaled only once their children are in place.
 		GameObject court = Obj("Court");
-		court.transform.rotation = Quaternion.Euler(-Slope, 0f, 0f);
 		Box("Floor", court, new Vector3(0f, -0.1f, 3f), new Vector3(1.4f, 0.2f, 9f), "GroundPart", false);
 		Box("Basketcourt", court, new Vector3(0f, 0.03f, 3f), new Vector3(1.4f, 0.06f, 9f), "Basketcourt", true);
 		Box("BallStop", court, new Vector3(0f, 0.03f, 0.1f), new Vector3(1.4f, 0.06f, 0.2f), "Untagged", false);
 		Box("LeftWall", court, new Vector3(-0.75f, 1f, 3f), new Vector3(0.1f, 2.4f, 9f), "WallSide", false);
 		Box("RightWall", court, new Vector3(0.75f, 1f, 3f), new Vector3(0.1f, 2.4f, 9f), "WallSide", false);
 		Box("BackWall", court, new Vector3(0f, 1f, 5f), new Vector3(1.6f, 2.4f, 0.1f), "Back", false);
+		court.transform.rotation = Quaternion.Euler(-Slope, 0f, 0f);
 
 		// The basket object is scaled (1.5, 1.5, 1.3) by the scripts; children are placed in its local units.
 		basket = Obj("Basket");
 		basket.transform.position = HoopPosition;
-		basket.transform.localScale = new Vector3(1.5f, 1.5f, 1.3f);
 		BasketHandling bh = basket.AddComponent<BasketHandling>();
 		bh.speedtomove = new[] { 0f, 0.1f, 0.2f, 0.3f };
 		bh.Scorevalues = new[] { 10, 20, 30, 40 };
@@ -288,8 +311,9 @@ public static class GameScene
 		Box("ScoreObject", basket, new Vector3(0f, -0.07f, 0f), new Vector3(0.12f, 0.02f, 0.12f), "ScoreObject", true);
 		Box("BackBoard", basket, new Vector3(0f, 0.12f, ring + 0.06f), new Vector3(0.6f, 0.4f, 0.02f), "BackBoard", false);
 		Obj("Target", basket).transform.localPosition = Vector3.zero;
+		basket.transform.localScale = new Vector3(1.5f, 1.5f, 1.3f);
 
-		GameObject plane = Box("ArcadeHiddenPlane", null, Vector3.zero, new Vector3(20f, 20f, 0.01f), "HiddenPlane", true);
+		GameObject plane = Box("ArcadeHiddenPlane", null, Vector3.zero, new Vector3(20f, 0.01f, 20f), "HiddenPlane", true);
 		plane.layer = LayerMask.NameToLayer("HiddenPlane");
 		plane.GetComponent<Collider>().enabled = false;
 
@@ -355,13 +379,13 @@ public static class GameScene
 			{
 				GameObject root = Prefab(name);
 				List<string> items = new List<string>(e.Items);
-				if (e.Class == "ShoScroll")
-				{
+				// The ball and arena pages have one button per ball or arena, named after it.
+				if (name == "BallSelectionScreen")
 					foreach (BallHandling b in bem.TotalBallsinGame)
 						items.Add(b.BallName);
+				if (name == "EnvionmentSelectionScreen")
 					foreach (EnvironmentHandling env in bem.TotalEnvironments)
 						items.Add(env.EnvironmentName);
-				}
 				if (e.Class == "AvatarSelectionGUIItemsManager")
 					foreach (CharacterSelect c in chars.characterselect)
 						items.Add(c.ItemName);
@@ -372,6 +396,11 @@ public static class GameScene
 						Obj(t, root).AddComponent<GUIText>();
 				MonoBehaviour screen = (MonoBehaviour)root.AddComponent(game.GetType(e.Class, true));
 				SceneFiller.Aliases[screen] = e.FieldToItem;
+				ShoScroll page = screen as ShoScroll;
+				if (page != null && name == "BallSelectionScreen")
+					page.UnlockBallButton = Array.ConvertAll(bem.TotalBallsinGame, b => root.transform.Find(b.BallName).gameObject);
+				if (page != null && name == "EnvionmentSelectionScreen")
+					page.UnlockEnvironmentButton = Array.ConvertAll(bem.TotalEnvironments, env => root.transform.Find(env.EnvironmentName).gameObject);
 				screens[name] = root;
 			}
 		}

@@ -21,6 +21,7 @@ public static class SceneFiller
 		{ "PlayText", new[] { typeof(GUIText), typeof(SmartLocalization.LocalizedGUIText) } },
 		{ "HeaderBG", new[] { typeof(GUITexture), typeof(MenuItemEntryAnim) } },
 		{ "HeaderText", new[] { typeof(GUIText), typeof(MenuItemEntryAnim) } },
+		{ "_SkipBtn", new[] { typeof(GUIText) } },
 	};
 
 	static Assembly game = typeof(MainGameManager).Assembly;
@@ -53,7 +54,7 @@ public static class SceneFiller
 
 	static bool Serialized(FieldInfo f)
 	{
-		if (f.IsStatic || f.IsInitOnly || f.IsLiteral || f.IsNotSerialized)
+		if (f.IsStatic || f.IsInitOnly || f.IsLiteral || (f.Attributes & FieldAttributes.NotSerialized) != 0)
 			return false;
 		if (f.GetCustomAttribute<HideInInspector>() != null)
 			return false;
@@ -175,6 +176,8 @@ public static class SceneFiller
 					AddIfMissing(go, x);
 			else if (name.IndexOf("Text", StringComparison.OrdinalIgnoreCase) >= 0 || name.StartsWith("AdsObject"))
 				AddIfMissing(go, typeof(GUIText));
+			else if (name.IndexOf("Btn", StringComparison.OrdinalIgnoreCase) >= 0 || name.IndexOf("Button", StringComparison.OrdinalIgnoreCase) >= 0)
+				AddIfMissing(go, typeof(GUITexture));
 			return go;
 		}
 		if (ft == typeof(Transform))

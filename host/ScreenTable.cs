@@ -11,7 +11,7 @@ public static class ScreenTable
 	public static readonly string[] Screens =
 	{
 		"LoadingScreen : LoadingScreenGUIItemsManager :",
-		"MainMenu_1 | MainMenu(ForAndroid) : MainScreenGUIItemsManager : TImeAttack SuddenDeath Challenge AddCoins=AddCoin RemoveAds CharacterSelect=CharacterSelectItemButton"
+		"MainMenu_1 | MainMenu(ForAndroid) : MainScreenGUIItemsManager : TImeAttack SuddenDeath Challenge AddCoins=AddCoin,AddCoinTexture RemoveAds=_RemoveAdsObjBtn,Removeadstexture CharacterSelect=CharacterSelectItemButton,CharacterSelectTexture"
 			+ " MusicOff MusicOn SFXOff SFXOn Scores Stats Store Games++ Achievement=AchievementButton CreditsButton MusicSelection=MusicSelectionButton"
 			+ " LanguageBtn FreeCoinBtn SettingBtn=SettingButton ~SFXBtn ~MusicBtn",
 		"SelectionScreen : SelectionScreenGUIItemsManager : PlayBG=PlayButton SelectBall SelectEnvironment BackBG",
@@ -23,29 +23,31 @@ public static class ScreenTable
 		"PauseScreen : PauseScreenGUIItemsManager : ResumeButtonBG=ResumeBUtton RetryButtonBG=RetryButton MenuButtonBG MusicOff MusicOn SFXOff SFXOn NextButton(Game) PreviousButton(Game) PlayPauseButton",
 		"TimeorLifeUpScreen : TimeorLifeScreenGUIItemsManager :",
 		"GetMoreTimesScreen | GetMoreScreen : GetMoreTimeGUIItemsManager : GetNow1 GetNow2 WatchVideo=VideoBtn GetNow3=ExtraFreeButton AddCoins=AddCoin,_AddCoinBtn SkipBG=_SkipBtn",
-		"GameOverScreen | GameOverScreen2 : GameOverScreenGUIItemsManager : RetryButtonBG=RetryBUtton MenuButtonBG=MenuButton StoreBG WatchVideoBtn=watchVideoBtn,PlayVideoButton BuyBtn=BuyNowBtn",
+		"GameOverScreen | GameOverScreen2 : GameOverScreenGUIItemsManager : RetryButtonBG=RetryBUtton MenuButtonBG=MenuButton StoreBG WatchVideoBtn=watchVideoBtn BuyBtn=BuyNowBtn",
 		"ChallengeModeDetails : ChallengeDetailsGUIItemsManager : ChallengeDetailBG",
 		"CheckPointScreen : CheckPointGUIItemsManager : YesButton NoButton AddCoins=AddCoin BackBG",
 		"CoinPurchase : CoinPurchaseGUIItemsManager : GetCoin1 GetCoin2 GetCoin3 GetCoin4 GetCoin5 GetCoin6 GetCoinAds RateAndReview FreeBG=_FreeBtn BackBG",
 		"CoinPurchaseforSystem : CoinPurchageForSystem : BackBG",
 		"ShopScreen_1 | ShopScreen : ShopScreenGUIItemsManager : BackBG FreeCoins=_FreeBtn SelectBall SelectEnvironment SelectAddups WatchVideoBtn BuyBtn AddCoin=Addcoin,_AddCoinBtn PlayBG=PlayButton",
-		"BallSelectionScreen | EnvionmentSelectionScreen | AddupsSelectionScreen : ShoScroll : CoinUpgrade=CoinUpgradeButton,UpGradeBtn1 TimeUpgrade=TimeUpgradeButton,UpgradeBtn2 LifeUpgrade=LifeUpgradeButton,UpGradeBtn3",
+		"BallSelectionScreen : ShoScroll :",
+		"EnvionmentSelectionScreen : ShoScroll :",
+		"AddupsSelectionScreen : ShoScroll : CoinUpgrade=CoinUpgradeButton,UpGradeBtn1 TimeUpgrade=TimeUpgradeButton,UpgradeBtn2 LifeUpgrade=LifeUpgradeButton,UpGradeBtn3",
 		"StatsScreen : StatsScreenGUIItemsManager : BackBG",
 		"StatsPages : StatsShoScroll :",
 		"CreditsPage : CreditsGUIItemsManager : BackBG",
 		"AvatarSelectionScreen : AvatarSelectionGUIItemsManager : BackBG",
-		"LanguageSelection : LanguageSelection : DefaultBtn FrenchBtn GermanBtn ItalianBtn=ItelianBtn PesianBtn=PersianBtn SpanishBtn",
+		"LanguageSelection : LanguageSelection : DefaultBtn=_CurrentSelected FrenchBtn GermanBtn ItalianBtn=ItelianBtn PesianBtn=PersianBtn SpanishBtn BackBG",
 		"MusicSelectionOption : SongSelectionScreenGUIItemsManager :",
 		"LeaderBoardSelection : SelectLeaderBoardScreenGUIItemsManager : TimeAttack SuddenDeath Challenges ClearBG BackBG",
 		"LeaderBoard : LeaderBoardScreenGUIItemsManager : BackBG",
 		"Are You Sure : AlertGUIItemsManager : Yes No",
 		"Popups : PopupsScreenGUIItemsManager :",
 		"AddCoin : AddCoins :",
-		"FreeCoinsScreen : FreeCoinsScreen :",
-		"GetFreeBall : GetFreeBall : FreeButton SelectButton",
+		"FreeCoinsScreen : FreeCoinsScreen : FreeCoins BackBG",
+		"GetFreeBall : GetFreeBall : FreeButton SelectButton BackBG",
 		"AddLifeOrTIme : AddLifeOrTIme :",
 		"ProcessingScreen : ProcessingScreen :",
-		"MicStatusPoUp : MicStatusPoUp :",
+		"MicStatusPoUp : MicStatusPoUp : BackBG",
 	};
 
 	/// <summary>Lengths of the component and object arrays the screens index (element i is named field+i).</summary>
@@ -54,8 +56,9 @@ public static class ScreenTable
 		{ "AdsObject", 11 },
 		{ "PopupsTexture", 2 },
 		{ "_FundValues", 6 },
-		{ "_EqualizerBars", 6 },
-		{ "_EqualizerUnits", 4 },
+		{ "UnlockBallButton", 4 }, { "UnlockEnvironmentButton", 4 }, { "UnlockEnvironmentText", 4 }, { "EnvironmentValue", 4 }, { "EnvironmentBGTexture", 4 }, { "EnvGoldBar", 4 },
+		{ "UnlockBallText", 4 }, { "BallValue", 4 }, { "BallBGTexture", 4 }, { "BallGoldBar", 4 },
+		{ "CoinEnergyFill", 4 }, { "TimeEnergyFill", 4 }, { "LifeEnergyFill", 4 },
 	};
 
 	public class Entry

@@ -38,14 +38,21 @@ public class GUIItemsManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Turns off every active button of this screen. CheckButton(true) or ScreenManager.EnableInput
-	/// turns them on again.
+	/// Turns off every active button of this screen. Buttons of a screen opened below this one
+	/// (a popup on a ScreenManager inside it) belong to that screen and are left alone.
+	/// CheckButton(true) or ScreenManager.EnableInput turns them on again.
 	/// </summary>
 	public void DisableAllButtons()
 	{
+		SetButtonsEnabled(false);
+	}
+
+	internal void SetButtonsEnabled(bool pEnabled)
+	{
 		foreach (GUIItemButton button in GetComponentsInChildren<GUIItemButton>())
 		{
-			button.enabled = false;
+			if (button.FindManager() == this)
+				button.enabled = pEnabled;
 		}
 	}
 

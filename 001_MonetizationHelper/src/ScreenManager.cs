@@ -76,11 +76,9 @@ public class ScreenManager : MonoBehaviour
 	/// </summary>
 	public void EnableInput()
 	{
-		if (_CurrentScreen == null)
-			return;
-		foreach (GUIItemButton button in _CurrentScreen.GetComponentsInChildren<GUIItemButton>())
+		if (_CurrentScreen != null)
 		{
-			button.enabled = true;
+			_CurrentScreen.SetButtonsEnabled(true);
 		}
 	}
 

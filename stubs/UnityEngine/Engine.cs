@@ -29,7 +29,7 @@ namespace UnityEngine
 		static readonly List<Coroutine> coroutines = new List<Coroutine>();
 		static readonly List<Timed> invokes = new List<Timed>();
 		static readonly List<Timed> destroys = new List<Timed>();
-		static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
+		static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
 		static bool building;
 		static bool inFrame;
 		static int pendingScene = -1;
@@ -56,6 +56,7 @@ namespace UnityEngine
 			foreach (GameObject go in objects.ToArray())
 				if (!go.destroyed && go.transform.parent == null && !go.keepOnLoad)
 					DestroyNow(go);
+			PlayerPrefs.Forget();
 			building = true;
 			pending.Clear();
 			try
@@ -301,11 +302,7 @@ namespace UnityEngine
 				throw new ArgumentException("The Object you want to instantiate is null.");
 			GameObject srcRoot = original is Component ? ((Component)original).gameObject : original as GameObject;
 			if (srcRoot == null)
-			{
-				Object asset = (Object)MemberwiseCopy(original);
-				asset.name = original.name + "(Clone)";
-				return asset;
-			}
+				throw new NotSupportedException("The stand-in copies GameObjects and components only.");
 			List<GameObject> sources = new List<GameObject>();
 			Subtree(srcRoot, sources);
 			Dictionary<Object, Object> map = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
@@ -346,11 +343,6 @@ namespace UnityEngine
 			foreach (Component c in created)
 				Woken(c);
 			return map[original];
-		}
-
-		static object MemberwiseCopy(object o)
-		{
-			return typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(o, null);
 		}
 
 		/// <summary>
@@ -647,7 +639,7 @@ namespace UnityEngine
 		/// <summary>The most derived method of that name taking no argument or (when args is 1) one argument.</summary>
 		internal static MethodInfo FindMethod(Type type, string name, int args)
 		{
-			string key = type.AssemblyQualifiedName + ":" + name + ":" + args;
+			(Type, string, int) key = (type, name, args);
 			MethodInfo found;
 			if (methods.TryGetValue(key, out found))
 				return found;

@@ -227,6 +227,12 @@ namespace UnityEngine
 			Save();
 		}
 
+		/// <summary>The next call reads the file again (done on every scene load).</summary>
+		internal static void Forget()
+		{
+			loaded = false;
+		}
+
 		/// <summary>Reads the file again whenever Engine.PrefsPath has changed.</summary>
 		static void Load()
 		{

@@ -1,5 +1,4 @@
 // Stands in for the Unity engine's Transform: the parent/child hierarchy with local and world position, rotation and scale.
-using System;
 using System.Collections.Generic;
 
 namespace UnityEngine
