@@ -21,6 +21,7 @@ public class GameHost
 	{
 		GameHost host = new GameHost();
 		GameScene.Build = (eEXTERNAL_Build_Type)Enum.Parse(typeof(eEXTERNAL_Build_Type), build ?? "Free", true);
+		Engine.Reset();
 		Engine.PrefsPath = prefsPath;
 		Engine.ResourcesPath = resourcesPath ?? FindResources();
 		Engine.Seed(seed);

@@ -72,7 +72,7 @@ public static class GameScene
 		// Court, hoop and the balls' prefab
 		BallMaterial = new PhysicMaterial { dynamicFriction = 0.4f, staticFriction = 0.4f, bounciness = 0.5f };
 		GameObject basket;
-		GameObject ball = BuildCourt(out basket);
+		BuildCourt(out basket);
 
 		// Managers on "Handlers"
 		GameObject handlers = Obj("Handlers");
@@ -83,6 +83,7 @@ public static class GameScene
 		InGameCoinManager coins = handlers.AddComponent<InGameCoinManager>();
 		BallandEnvironmentManager bem = handlers.AddComponent<BallandEnvironmentManager>();
 		FreeCoinsAwardManager free = handlers.AddComponent<FreeCoinsAwardManager>();
+		// Balls and arenas first: the shop pages built below have one button per ball or arena.
 		string[] ballNames = { "ClassicBall", "FireBall", "IceBall", "GoldBall" };
 		int[] prices = { 0, 500, 1000, 2000 };
 		bem.TotalBallsinGame = new BallHandling[4];
@@ -122,9 +123,9 @@ public static class GameScene
 		im.checkHiddenPlane = Mask("HiddenPlane");
 		im.ballMinXValue = -0.5f;
 		im.ballMaxXValue = 0.5f;
-		// Throw strength by swipe length: with this court a swipe of about 200-250 pixels from a resting
-		// ball toward the hoop drops the ball through the ring, a longer one hits the board first, a much
-		// longer one flies over.
+		// Throw strength by swipe length (screen 640x960): a swipe of 200-250 pixels from a resting ball
+		// toward the hoop drops it through the ring, about 350 pixels hits the board first, 550 and more
+		// fly over.
 		im.NormalThrowSpeed1 = -0.14f;
 		im.NormalThrowSpeed2 = -0.06f;
 		im.NormalThrowSpeed3 = 0.3f;

@@ -54,7 +54,7 @@ public static class SceneFiller
 
 	static bool Serialized(FieldInfo f)
 	{
-		if (f.IsStatic || f.IsInitOnly || f.IsLiteral || (f.Attributes & FieldAttributes.NotSerialized) != 0)
+		if (f.IsStatic || f.IsInitOnly || f.IsLiteral || f.GetCustomAttribute<NonSerializedAttribute>() != null)
 			return false;
 		if (f.GetCustomAttribute<HideInInspector>() != null)
 			return false;

@@ -11,7 +11,8 @@ public class ScreenManager : MonoBehaviour
 {
 	public GameObject[] _ScreenPrefabs;
 	/// <summary>
-	/// Read in Start, so whoever instantiates this manager can still set it (ShopScreen does).
+	/// Read in Start, so whoever instantiates this manager can still set it (ShopScreen does). A
+	/// screen loaded before Start (PauseScreen loads "Are You Sure" at once) is kept.
 	/// </summary>
 	public string defaultScreen;
 	public GUIItemsManager _CurrentScreen;
@@ -20,7 +21,7 @@ public class ScreenManager : MonoBehaviour
 
 	void Start()
 	{
-		if (!string.IsNullOrEmpty(defaultScreen))
+		if (_CurrentScreen == null && !string.IsNullOrEmpty(defaultScreen))
 		{
 			LoadScreen(defaultScreen);
 		}

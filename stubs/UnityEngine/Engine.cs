@@ -73,6 +73,20 @@ namespace UnityEngine
 				Wake(c);
 		}
 
+		/// <summary>Destroys every object, kept ones and prefabs too, and drops what was scheduled, so a new start begins clean.</summary>
+		public static void Reset()
+		{
+			foreach (GameObject go in objects.ToArray())
+				if (!go.destroyed && go.transform.parent == null)
+					DestroyNow(go);
+			objects.Clear();
+			coroutines.Clear();
+			invokes.Clear();
+			destroys.Clear();
+			pendingScene = -1;
+			QuitRequested = false;
+		}
+
 		public static void MarkPrefab(GameObject go)
 		{
 			go.prefabMark = true;

@@ -1,0 +1,43 @@
+using System.Collections.Generic;
+using System.IO;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Starts the start's scene with a fresh PlayerPrefs file (or a given one) and collects the lines the
+/// start prints, so that tests drive the game with the same calls the typed commands use.
+/// </summary>
+public static class TestGame
+{
+	public static string NewPrefs()
+	{
+		string path = Path.Combine(Path.GetTempPath(), "flick-test-" + Path.GetRandomFileName() + ".txt");
+		File.Delete(path);
+		return path;
+	}
+
+	public static GameHost Start(string build = "Free", string prefs = null, List<string> printed = null)
+	{
+		GameHost host = GameHost.Start(build, prefs ?? NewPrefs(), 1);
+		if (printed != null)
+			host.Print = printed.Add;
+		return host;
+	}
+
+	/// <summary>A fresh start, run through the loading screen to the main menu.</summary>
+	public static GameHost AtMainMenu(string build = "Free", string prefs = null)
+	{
+		GameHost host = Start(build, prefs);
+		host.Wait(9);
+		return host;
+	}
+
+	public static List<string> ScreenNames(GameHost host)
+	{
+		List<string> names = new List<string>();
+		foreach (UnityEngine.GameObject go in host.Screens())
+			names.Add(go.name);
+		return names;
+	}
+}
