@@ -71,26 +71,10 @@ public class GUIItemsManager : MonoBehaviour
 	IEnumerator EntryAnimation()
 	{
 		MenuItemEntryAnim[] items = GetComponentsInChildren<MenuItemEntryAnim>();
-		Vector3[] start = new Vector3[items.Length];
-		for (int i = 0; i < items.Length; i++)
-		{
-			start[i] = items[i].transform.localPosition;
-		}
-		float elapsed = 0f;
-		while (elapsed < AnimTime)
-		{
-			yield return null;
-			if (meState != eGUI_ITEMS_MANAGER_STATE.Entering)
-				yield break;
-			elapsed += Time.deltaTime;
-			float fraction = Mathf.Clamp(elapsed / AnimTime, 0f, 1f);
-			// _EndPos is read every frame, as screens may move it after Init.
-			for (int i = 0; i < items.Length; i++)
-			{
-				if (items[i] != null)
-					items[i].transform.localPosition = start[i] + (items[i]._EndPos - start[i]) * fraction;
-			}
-		}
+		// _EndPos is read every frame, as screens may move it after Init.
+		yield return Slide(items, i => items[i]._EndPos);
+		if (meState != eGUI_ITEMS_MANAGER_STATE.Entering)
+			yield break;
 		meState = eGUI_ITEMS_MANAGER_STATE.Settled;
 		OnEntryAnimationCompleted();
 	}
@@ -98,6 +82,16 @@ public class GUIItemsManager : MonoBehaviour
 	IEnumerator ExitAnimation()
 	{
 		MenuItemExitAnim[] items = GetComponentsInChildren<MenuItemExitAnim>();
+		yield return Slide(items, i => items[i]._EndPos);
+		OnExitAnimationCompleted();
+		Destroy(gameObject);
+	}
+
+	/// <summary>
+	/// Moves each item from where it stands to its end position over AnimTime.
+	/// </summary>
+	IEnumerator Slide(Component[] items, System.Func<int, Vector3> endPos)
+	{
 		Vector3[] start = new Vector3[items.Length];
 		for (int i = 0; i < items.Length; i++)
 		{
@@ -112,10 +106,8 @@ public class GUIItemsManager : MonoBehaviour
 			for (int i = 0; i < items.Length; i++)
 			{
 				if (items[i] != null)
-					items[i].transform.localPosition = start[i] + (items[i]._EndPos - start[i]) * fraction;
+					items[i].transform.localPosition = start[i] + (endPos(i) - start[i]) * fraction;
 			}
 		}
-		OnExitAnimationCompleted();
-		Destroy(gameObject);
 	}
 }
