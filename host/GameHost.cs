@@ -1,6 +1,8 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 
 /// <summary>
@@ -22,12 +24,32 @@ public class GameHost
 		GameHost host = new GameHost();
 		GameScene.Build = (eEXTERNAL_Build_Type)Enum.Parse(typeof(eEXTERNAL_Build_Type), build ?? "Free", true);
 		Engine.Reset();
+		ForgetStatics();
 		Engine.PrefsPath = prefsPath;
 		Engine.ResourcesPath = resourcesPath ?? FindResources();
 		Engine.Seed(seed);
 		GameScene.Register();
 		Engine.LoadScene(0);
 		return host;
+	}
+
+	/// <summary>
+	/// What a new run of the player gives Unity's scripts: the game's static fields (singletons, events,
+	/// lists) hold nothing from an earlier start in this process.
+	/// </summary>
+	static void ForgetStatics()
+	{
+		foreach (Type t in typeof(MainGameManager).Assembly.GetTypes())
+			foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+			{
+				if (f.IsLiteral || f.IsInitOnly || f.FieldType.IsValueType || t.ContainsGenericParameters)
+					continue;
+				IList list = f.GetValue(null) as IList;
+				if (list != null && !f.FieldType.IsArray)
+					list.Clear();
+				else
+					f.SetValue(null, null);
+			}
 	}
 
 	/// <summary>The repo's 001_MonetizationHelper/Resources, found by walking up from the program's folder.</summary>
@@ -137,7 +159,7 @@ public class GameHost
 		return list;
 	}
 
-	/// <summary>Each open screen with its buttons and visible texts, then the texts in the court the camera sees (HUD).</summary>
+	/// <summary>Each open screen with its buttons and visible texts, then the texts in the court the camera sees (HUD) and where the balls are on screen.</summary>
 	public List<string> Show()
 	{
 		List<string> lines = new List<string>();
@@ -154,6 +176,16 @@ public class GameHost
 			});
 			if (items.Count > 0)
 				lines.Add("  items: " + string.Join(", ", items));
+			// The picture a button shows, where the game has put a named one on it.
+			List<string> textures = new List<string>();
+			Walk(screen.transform, t =>
+			{
+				GUITexture picture = t.GetComponent<GUITexture>();
+				if (picture != null && t.GetComponent<GUIItemButton>() != null && picture.texture != null && picture.texture.name != "")
+					textures.Add(t.name + "=" + picture.texture.name);
+			});
+			if (textures.Count > 0)
+				lines.Add("  textures: " + string.Join(", ", textures));
 			Walk(screen.transform, t =>
 			{
 				GUIText text = t.GetComponent<GUIText>();
@@ -170,7 +202,21 @@ public class GameHost
 			TextMesh mesh = go.GetComponent<TextMesh>();
 			if (mesh != null && go.activeInHierarchy && !string.IsNullOrEmpty(mesh.text) && !UnderScreen(go, screens) && InView(go))
 				lines.Add("  " + go.name + ": " + mesh.text);
+			// GUI texts outside the screens: the leaderboard's rows, the score popups.
+			GUIText text = go.GetComponent<GUIText>();
+			if (text != null && go.activeInHierarchy && !string.IsNullOrEmpty(text.text) && !UnderScreen(go, screens))
+				lines.Add("  " + go.name + ": " + text.text);
 		}
+		// Where the player sees the balls, in the pixels a swipe takes.
+		List<string> balls = new List<string>();
+		foreach (GameObject go in Engine.SceneObjects)
+			if (go.tag == "Ball" && InView(go))
+			{
+				Vector3 p = Camera.main.WorldToScreenPoint(go.transform.position);
+				balls.Add(Math.Round(p.x) + " " + Math.Round(p.y));
+			}
+		if (balls.Count > 0)
+			lines.Add("  balls at: " + string.Join(", ", balls));
 		return lines;
 	}
 

@@ -14,6 +14,8 @@ public static class GameScene
 
 	static readonly List<GameObject> built = new List<GameObject>();
 	static readonly List<GameObject> prefabs = new List<GameObject>();
+	/// <summary>Paged screens (ScrollAndPaging): for each page, the name starts of the children on it.</summary>
+	static readonly Dictionary<GameObject, string[][]> pages = new Dictionary<GameObject, string[][]>();
 
 	// Court geometry (world units): balls rest against a low stop near the player, the hoop hangs ahead.
 	public const float BallRadius = 0.08f;
@@ -45,6 +47,7 @@ public static class GameScene
 	static void Finish()
 	{
 		SceneFiller.Fill(built, prefabs);
+		PlacePages();
 		foreach (GameObject p in prefabs)
 			Engine.MarkPrefab(p);
 	}
@@ -114,7 +117,7 @@ public static class GameScene
 		chars.characterselect = new CharacterSelect[4];
 		string[] charNames = { "Mike", "Jenny", "Carlos", "Aiko" };
 		for (int i = 0; i < 4; i++)
-			chars.characterselect[i] = new CharacterSelect { ItemName = "Character" + (i + 1), CharacterName = charNames[i], CharacterAvatar = new Texture2D() };
+			chars.characterselect[i] = new CharacterSelect { ItemName = "Character" + (i + 1), CharacterName = charNames[i], CharacterAvatar = new Texture2D { name = "Avatar" + charNames[i] } };
 
 		GameObject input = Obj("InputHandler");
 		InputManagers im = input.AddComponent<InputManagers>();
@@ -210,6 +213,8 @@ public static class GameScene
 		mgm.selectedStateColor = Color.yellow;
 		mgm.currentselectionIteminStore = "EnvionmentSelectionScreen";
 		mgm.MaxGamePlayIndex = 3;
+		// As a skip or time-out sets it: the first offer of a round is at the base price, doubled after each purchase.
+		mgm.getmorecoinvalueindex = 1;
 		Set(mgm, "Msg", new[] { "Great game!", "Well played!", "Awesome shooting!" });
 		mgm.CoinUpgrades = Upgrades();
 		mgm.TimeUpgrades = Upgrades();
@@ -288,9 +293,14 @@ public static class GameScene
 		GameObject court = Obj("Court");
 		Box("Floor", court, new Vector3(0f, -0.1f, 3f), new Vector3(1.4f, 0.2f, 9f), "GroundPart", false);
 		Box("Basketcourt", court, new Vector3(0f, 0.03f, 3f), new Vector3(1.4f, 0.06f, 9f), "Basketcourt", true);
-		Box("BallStop", court, new Vector3(0f, 0.03f, 0.1f), new Vector3(1.4f, 0.06f, 0.2f), "Untagged", false);
-		Box("LeftWall", court, new Vector3(-0.75f, 1f, 3f), new Vector3(0.1f, 2.4f, 9f), "WallSide", false);
-		Box("RightWall", court, new Vector3(0.75f, 1f, 3f), new Vector3(0.1f, 2.4f, 9f), "WallSide", false);
+		// The stop is a ramp rising toward the player at 30°, so a ball let go where it was picked up
+		// (lifted toward the camera) rolls back onto the court instead of off its front.
+		Box("BallStop", court, new Vector3(0f, 0.084f, 0.015f), new Vector3(1.4f, 0.1f, 0.6f), "Untagged", false)
+			.transform.rotation = Quaternion.Euler(30f, 0f, 0f);
+		// Side walls 0.45 from the middle: the camera sees every ball resting at the stop, and the basket
+		// turns at x = ±0.38 inside them.
+		Box("LeftWall", court, new Vector3(-0.5f, 1f, 3f), new Vector3(0.1f, 2.4f, 9f), "WallSide", false);
+		Box("RightWall", court, new Vector3(0.5f, 1f, 3f), new Vector3(0.1f, 2.4f, 9f), "WallSide", false);
 		Box("BackWall", court, new Vector3(0f, 1f, 5f), new Vector3(1.6f, 2.4f, 0.1f), "Back", false);
 		court.transform.rotation = Quaternion.Euler(-Slope, 0f, 0f);
 
@@ -300,7 +310,8 @@ public static class GameScene
 		BasketHandling bh = basket.AddComponent<BasketHandling>();
 		bh.speedtomove = new[] { 0f, 0.1f, 0.2f, 0.3f };
 		bh.Scorevalues = new[] { 10, 20, 30, 40 };
-		const float ring = 0.12f;
+		// Ring 0.42 wide for a ball 0.16 wide (about a real hoop's ratio), so a swipe of 250 pixels toward the hoop from any resting ball drops it in.
+		const float ring = 0.14f;
 		for (int i = 0; i < 16; i++)
 		{
 			float a = i * Mathf.Deg2Rad * 22.5f;
@@ -403,9 +414,55 @@ public static class GameScene
 				if (page != null && name == "EnvionmentSelectionScreen")
 					page.UnlockEnvironmentButton = Array.ConvertAll(bem.TotalEnvironments, env => root.transform.Find(env.EnvironmentName).gameObject);
 				screens[name] = root;
+				string[][] layout = PageLayout(name, bem);
+				if (layout != null)
+					pages[root] = layout;
 			}
 		}
 		return screens;
+	}
+
+	/// <summary>The pages of a paged screen: one ball, arena, upgrade or game mode a page.</summary>
+	static string[][] PageLayout(string screen, BallandEnvironmentManager bem)
+	{
+		if (screen == "AddupsSelectionScreen")
+			return new[] { new[] { "Coin" }, new[] { "Time" }, new[] { "Life" } };
+		if (screen == "StatsPages")
+			return new[] { new[] { "TimeAttack" }, new[] { "SuddenDeath" }, new[] { "Challenges" } };
+		bool balls = screen == "BallSelectionScreen";
+		if (!balls && screen != "EnvionmentSelectionScreen")
+			return null;
+		int n = balls ? bem.TotalBallsinGame.Length : bem.TotalEnvironments.Length;
+		string[][] layout = new string[n][];
+		for (int i = 0; i < n; i++)
+			layout[i] = balls
+				? new[] { bem.TotalBallsinGame[i].BallName, "UnlockBallText" + i, "BallValue" + i, "BallBGTexture" + i, "BallGoldBar" + i }
+				: new[] { bem.TotalEnvironments[i].EnvironmentName, "UnlockEnvironmentText" + i, "EnvironmentValue" + i, "EnvironmentBGTexture" + i, "EnvGoldBar" + i };
+		return layout;
+	}
+
+	/// <summary>
+	/// Places the children of each paged screen one screen width apart (page p at x = p - 0.5, as
+	/// ScrollAndPaging counts pages), with the entry animation ending where they are placed.
+	/// </summary>
+	static void PlacePages()
+	{
+		foreach (KeyValuePair<GameObject, string[][]> paged in pages)
+		{
+			Transform root = paged.Key.transform;
+			for (int i = 0; i < root.childCount; i++)
+			{
+				Transform child = root.GetChild(i);
+				int page = Array.FindIndex(paged.Value, names => Array.Exists(names, n => child.name.StartsWith(n)));
+				if (page < 0)
+					continue;
+				child.localPosition = new Vector3(page + 0.5f, child.localPosition.y, child.localPosition.z);
+				MenuItemEntryAnim anim = child.GetComponent<MenuItemEntryAnim>();
+				if (anim != null)
+					anim._EndPos = child.localPosition;
+			}
+		}
+		pages.Clear();
 	}
 
 	static GameObject ManagerPrefab(string name, GameObject[] screens, string defaultScreen)

@@ -9,7 +9,8 @@ using UnityEngine;
 /// and lists empty, [Serializable] class fields get an instance. Reference fields of the game's
 /// components (public or [SerializeField]) that are still null get a child object named after the
 /// field carrying that component (or the item the screen table binds to the field, or the scene's
-/// single instance of a game manager); textures, clips and materials get blank placeholders.
+/// single instance of a game manager); textures (named after the field), clips and materials get
+/// blank placeholders.
 /// </summary>
 public static class SceneFiller
 {
@@ -148,7 +149,7 @@ public static class SceneFiller
 	static object Make(Type ft, string name, GameObject owner, Component component)
 	{
 		if (typeof(Texture).IsAssignableFrom(ft))
-			return new Texture2D();
+			return new Texture2D { name = name };
 		if (ft == typeof(AudioClip))
 			return new AudioClip();
 		if (ft == typeof(Material))

@@ -4,7 +4,9 @@ using UnityEngine;
 /// Popup offered after a number of rounds: the first ball not yet owned, free for a reward video.
 /// FreeButton runs the video through the "ProcessingScreen" popup; on success
 /// BallandEnvironmentManager.FreeBallSuceeded disables it, clears the video picture and enables
-/// SelectButton, which selects the ball and closes the popup. "BackBG" closes it.
+/// SelectButton, which selects the ball and closes the popup. "BackBG" closes it. While it is open
+/// the game over screen under it takes no clicks and no back key; it gets them back when the popup
+/// has gone.
 /// </summary>
 public class GetFreeBall : GUIItemsManager
 {
@@ -40,6 +42,18 @@ public class GetFreeBall : GUIItemsManager
 		if (mFreeBallIndex < 0)
 		{
 			FreeButton.setDisabled(true);
+		}
+		if (GameOverScreenGUIItemsManager.instance != null)
+		{
+			GameOverScreenGUIItemsManager.instance.CheckButton(false);
+		}
+	}
+
+	public override void OnExitAnimationCompleted()
+	{
+		if (GameOverScreenGUIItemsManager.instance != null)
+		{
+			GameOverScreenGUIItemsManager.instance.CheckButton(true);
 		}
 	}
 

@@ -12,7 +12,8 @@ using UnityEngine;
 public class ProcessingScreen : GUIItemsManager
 {
 	/// <summary>
-	/// Coins granted for a free-coins video.
+	/// Coins granted for a free-coins video: the amount the scripts grant for every coin video
+	/// (CoinPurchaseGUIItemsManager.GetMoreVideoCoinsValue, MainScreenGUIItemsManager.FreeCoinVideoValue).
 	/// </summary>
 	[SerializeField]
 	private int FreeVideoCoinsValue = 500;
