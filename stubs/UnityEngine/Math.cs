@@ -196,37 +196,6 @@ namespace UnityEngine
 			return Euler(euler.x, euler.y, euler.z);
 		}
 
-		public Vector3 eulerAngles
-		{
-			get
-			{
-				// Inverse of Euler(): R = Ry * Rx * Rz.
-				Vector3 f = this * Vector3.forward;
-				Vector3 u = this * Vector3.up;
-				Vector3 r = this * Vector3.right;
-				float ax = (float)Math.Asin(Math.Max(-1.0, Math.Min(1.0, -f.y)));
-				float ay, az;
-				if (Math.Abs(f.y) < 0.9999f)
-				{
-					ay = (float)Math.Atan2(f.x, f.z);
-					az = (float)Math.Atan2(r.y, u.y);
-				}
-				else
-				{
-					ay = (float)Math.Atan2(-r.z, r.x);
-					az = 0f;
-				}
-				return new Vector3(Wrap(ax * Mathf.Rad2Deg), Wrap(ay * Mathf.Rad2Deg), Wrap(az * Mathf.Rad2Deg));
-			}
-			set { this = Euler(value); }
-		}
-
-		static float Wrap(float a)
-		{
-			a %= 360f;
-			return a < 0f ? a + 360f : a;
-		}
-
 		public static Quaternion Inverse(Quaternion q)
 		{
 			float n = q.x * q.x + q.y * q.y + q.z * q.z + q.w * q.w;
@@ -322,7 +291,6 @@ namespace UnityEngine
 		public static Color black { get { return new Color(0f, 0f, 0f, 1f); } }
 		public static Color red { get { return new Color(1f, 0f, 0f, 1f); } }
 		public static Color yellow { get { return new Color(1f, 0.92156863f, 0.015686275f, 1f); } }
-		public static Color clear { get { return new Color(0f, 0f, 0f, 0f); } }
 
 		public static implicit operator Vector4(Color c)
 		{
@@ -404,11 +372,6 @@ namespace UnityEngine
 			if (Math.Abs(target - current) <= maxDelta)
 				return target;
 			return current + Math.Sign(target - current) * maxDelta;
-		}
-
-		public static bool Approximately(float a, float b)
-		{
-			return Math.Abs(b - a) < Math.Max(1e-6f * Math.Max(Math.Abs(a), Math.Abs(b)), 1.1920929E-07f * 8f);
 		}
 	}
 

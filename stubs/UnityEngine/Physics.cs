@@ -251,18 +251,6 @@ namespace UnityEngine
 				return -1;
 			return Array.IndexOf(names, layerName);
 		}
-
-		public static int GetMask(params string[] layerNames)
-		{
-			int mask = 0;
-			foreach (string n in layerNames)
-			{
-				int l = NameToLayer(n);
-				if (l >= 0)
-					mask |= 1 << l;
-			}
-			return mask;
-		}
 	}
 
 	public static class Physics
