@@ -217,6 +217,13 @@ public class GameHost
 			}
 		if (balls.Count > 0)
 			lines.Add("  balls at: " + string.Join(", ", balls));
+		// What the player hears: the sources whose clip has a name (the music player's tracks).
+		foreach (GameObject go in Engine.SceneObjects)
+		{
+			AudioSource source = go.GetComponent<AudioSource>();
+			if (source != null && source.clip != null && source.clip.name != "")
+				lines.Add("  " + go.name + " clip: " + source.clip.name);
+		}
 		return lines;
 	}
 

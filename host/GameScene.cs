@@ -22,7 +22,7 @@ public static class GameScene
 	public static readonly Vector3 HoopPosition = new Vector3(0f, 1.2f, 3.2f);
 	public static readonly Vector3 CameraPosition = new Vector3(0f, 0.75f, -0.7f);
 	public const float CameraPitch = 12f;
-	public const float Slope = 4f;
+	public const float Slope = 6f;
 
 	/// <summary>The balls' surface; BallandEnvironmentManager sets it from the selected ball.</summary>
 	static PhysicMaterial BallMaterial;
@@ -126,9 +126,9 @@ public static class GameScene
 		im.checkHiddenPlane = Mask("HiddenPlane");
 		im.ballMinXValue = -0.5f;
 		im.ballMaxXValue = 0.5f;
-		// Throw strength by swipe length (screen 640x960): a swipe of 200-250 pixels from a resting ball
-		// toward the hoop drops it through the ring, about 350 pixels hits the board first, 550 and more
-		// fly over.
+		// Throw strength by swipe length (screen 640x960, hoop at about 320 760): a swipe of 250 pixels
+		// from a resting ball toward the hoop drops it through the ring (Direct), about 400 pixels goes in
+		// off the board (Normal), 700 flies over.
 		im.NormalThrowSpeed1 = -0.14f;
 		im.NormalThrowSpeed2 = -0.06f;
 		im.NormalThrowSpeed3 = 0.3f;
@@ -140,7 +140,7 @@ public static class GameScene
 		eq.AddComponent<AudioSource>();
 		eq.AddComponent<SpectrumAnalyzer>();
 		Equalizer equalizer = eq.AddComponent<Equalizer>();
-		equalizer._DefaultAudioClip = new List<AudioClip> { new AudioClip(), new AudioClip() };
+		equalizer._DefaultAudioClip = new List<AudioClip> { new AudioClip { name = "Track1" }, new AudioClip { name = "Track2" }, new AudioClip { name = "Track3" } };
 		equalizer._EqualizerBars = new EqualizerBar[6];
 		for (int i = 0; i < 6; i++)
 		{
@@ -245,8 +245,11 @@ public static class GameScene
 		free.PopupScreenManager = popup;
 		free.GetFreeBallScreenManager = freeBall;
 		string[] events = { "FacebookShare", "TwitterShare", "WatchAVideo", "GooglePlusShare" };
+		// Only the video is available: a share has no request to run it (the get-more screen hides its
+		// share widgets in every build and marks a share unavailable once done), so a free offer lands
+		// on the video.
 		free.totalinternetsharingevents = Array.ConvertAll(events, n => new InternetSharingEvents
-			{ EventName = n, typesoffreeawards = (TypesOfFreeAwards)Enum.Parse(typeof(TypesOfFreeAwards), n), EventTexture = new Texture2D(), IsAvailable = true });
+			{ EventName = n, typesoffreeawards = (TypesOfFreeAwards)Enum.Parse(typeof(TypesOfFreeAwards), n), EventTexture = new Texture2D(), IsAvailable = n == "WatchAVideo" });
 
 		foreach (string name in new[] { "GetMoreTimesScreen", "GetMoreScreen" })
 			screens[name].GetComponent<GetMoreTimeGUIItemsManager>().getmoretimevalue = new[]
@@ -310,7 +313,8 @@ public static class GameScene
 		BasketHandling bh = basket.AddComponent<BasketHandling>();
 		bh.speedtomove = new[] { 0f, 0.1f, 0.2f, 0.3f };
 		bh.Scorevalues = new[] { 10, 20, 30, 40 };
-		// Ring 0.42 wide for a ball 0.16 wide (about a real hoop's ratio), so a swipe of 250 pixels toward the hoop from any resting ball drops it in.
+		// Ring 0.42 wide for a ball 0.16 wide (about a real hoop's ratio), so a swipe of 250 pixels toward
+		// the hoop from a ball resting at the stop drops it in.
 		const float ring = 0.14f;
 		for (int i = 0; i < 16; i++)
 		{
@@ -321,7 +325,8 @@ public static class GameScene
 			seg.AddComponent<SphereCollider>().radius = 0.01f;
 		}
 		Box("ScoreObject", basket, new Vector3(0f, -0.07f, 0f), new Vector3(0.12f, 0.02f, 0.12f), "ScoreObject", true);
-		Box("BackBoard", basket, new Vector3(0f, 0.12f, ring + 0.06f), new Vector3(0.6f, 0.4f, 0.02f), "BackBoard", false);
+		// The board starts just above the ring, so no ball can come to rest between ring and board.
+		Box("BackBoard", basket, new Vector3(0f, 0.27f, ring + 0.06f), new Vector3(0.6f, 0.4f, 0.02f), "BackBoard", false);
 		Obj("Target", basket).transform.localPosition = Vector3.zero;
 		basket.transform.localScale = new Vector3(1.5f, 1.5f, 1.3f);
 
