@@ -42,16 +42,6 @@ public class PlayTests
 		Assert.Fail(screen + " did not open; open: " + string.Join(", ", TestGame.ScreenNames(host)));
 	}
 
-	/// <summary>The value of a text that Show prints as "  name: value" (the last one printed).</summary>
-	static string Shown(GameHost host, string name)
-	{
-		string value = null;
-		foreach (string line in host.Show())
-			if (line.StartsWith("  " + name + ": "))
-				value = line.Substring(name.Length + 4);
-		return value;
-	}
-
 	/// <summary>
 	/// The ball nearest the middle of those Show reports at the stop and still over half a second (one
 	/// by a side wall is the hardest to throw), waiting for one when none is.
@@ -77,7 +67,7 @@ public class PlayTests
 	static List<Vector2> Balls(GameHost host)
 	{
 		List<Vector2> balls = new List<Vector2>();
-		string at = Shown(host, "balls at");
+		string at = TestGame.Shown(host, "balls at");
 		if (at != null)
 			foreach (string ball in at.Split(", "))
 			{
@@ -132,41 +122,41 @@ public class PlayTests
 		GameHost host = Playing("TImeAttack", prefs, printed);
 		Assert.Equal(new[] { "[screen] CountDown3(Clone)", "[screen] CountDown2(Clone)", "[screen] CountDown1(Clone)", "[screen] CountDownGO(Clone)", "[screen] GameplayScreen(Clone)" },
 			printed.FindAll(l => l.StartsWith("[screen] CountDown") || l.StartsWith("[screen] Gameplay")));
-		Assert.Equal("0", Shown(host, "ScoreCount"));
+		Assert.Equal("0", TestGame.Shown(host, "ScoreCount"));
 
 		Throw(host, 250);
-		Assert.Equal("3", Shown(host, "ScoreCount"));
+		Assert.Equal("3", TestGame.Shown(host, "ScoreCount"));
 		Throw(host, 250);
-		Assert.Equal("9", Shown(host, "ScoreCount"));
+		Assert.Equal("9", TestGame.Shown(host, "ScoreCount"));
 		Assert.Equal(2, ScoreManager.instance.Comboscounter);
 		Miss(host);
 		Assert.Equal(0, ScoreManager.instance.Comboscounter);
-		Assert.Equal("9", Shown(host, "ScoreCount"));
+		Assert.Equal("9", TestGame.Shown(host, "ScoreCount"));
 
 		WaitFor(host, "GetMoreTimesScreen(Clone)", 60);
 		Assert.Contains("[screen] TimeorLifeUpScreen(Clone)", printed);
-		Assert.Equal("100", Shown(host, "CoinValue1"));
+		Assert.Equal("100", TestGame.Shown(host, "CoinValue1"));
 		Assert.True(host.Click("GetNow1"));
 		host.Wait(1);
-		Assert.Equal("+10", Shown(host, "TimeOrLifeText"));
-		Assert.Equal("400", Shown(host, "TotalCoinText"));
+		Assert.Equal("+10", TestGame.Shown(host, "TimeOrLifeText"));
+		Assert.Equal("400", TestGame.Shown(host, "TotalCoinText"));
 		WaitFor(host, "GameplayScreen(Clone)", 8);
-		Assert.InRange(int.Parse(Shown(host, "TimerCount")), 8, 10);
+		Assert.InRange(int.Parse(TestGame.Shown(host, "TimerCount")), 8, 10);
 
 		// Time up again: the next purchase costs double; skipping ends the round.
 		WaitFor(host, "GetMoreTimesScreen(Clone)", 14);
-		Assert.Equal("200", Shown(host, "CoinValue1"));
+		Assert.Equal("200", TestGame.Shown(host, "CoinValue1"));
 		Assert.True(host.Click("SkipBG"));
 		WaitFor(host, "GameOverScreen(Clone)", 3);
-		Assert.Equal("9", Shown(host, "Area4Value"));
-		Assert.Equal("GOLD GAINED : 12", Shown(host, "GoldGainedText"));
-		Assert.Equal("412", Shown(host, "TotalGoldTextMiddle"));
+		Assert.Equal("9", TestGame.Shown(host, "Area4Value"));
+		Assert.Equal("GOLD GAINED : 12", TestGame.Shown(host, "GoldGainedText"));
+		Assert.Equal("412", TestGame.Shown(host, "TotalGoldTextMiddle"));
 
 		host = TestGame.Start(prefs: prefs);
 		host.Wait(9);
 		Assert.True(host.Click("Stats"));
 		host.Wait(2);
-		Assert.Equal("9", Shown(host, "TimeAttackHighScoreValue"));
+		Assert.Equal("9", TestGame.Shown(host, "TimeAttackHighScoreValue"));
 		Assert.Equal("412", Saved(prefs, "TotalAvailableCoin"));
 	}
 
@@ -175,35 +165,35 @@ public class PlayTests
 	{
 		string prefs = TestGame.NewPrefs();
 		GameHost host = Playing("SuddenDeath", prefs);
-		Assert.Equal("LIVES LEFT", Shown(host, "TimeLeftText"));
-		Assert.Equal("5", Shown(host, "TimerCount"));
+		Assert.Equal("LIVES LEFT", TestGame.Shown(host, "TimeLeftText"));
+		Assert.Equal("5", TestGame.Shown(host, "TimerCount"));
 		Throw(host, 250);
-		Assert.Equal("3", Shown(host, "ScoreCount"));
-		Assert.Equal("5", Shown(host, "TimerCount"));
+		Assert.Equal("3", TestGame.Shown(host, "ScoreCount"));
+		Assert.Equal("5", TestGame.Shown(host, "TimerCount"));
 		for (int lives = 4; lives >= 0; lives--)
 		{
 			Miss(host);
-			Assert.Equal(lives.ToString(), Shown(host, "TimerCount"));
+			Assert.Equal(lives.ToString(), TestGame.Shown(host, "TimerCount"));
 		}
 
 		WaitFor(host, "GetMoreTimesScreen(Clone)", 4);
-		Assert.Equal("No lives left!", Shown(host, "HeadingText"));
-		Assert.Equal("+2", Shown(host, "Extra1Text"));
+		Assert.Equal("No lives left!", TestGame.Shown(host, "HeadingText"));
+		Assert.Equal("+2", TestGame.Shown(host, "Extra1Text"));
 		Assert.True(host.Click("GetNow1"));
 		host.Wait(1);
-		Assert.Equal("+2", Shown(host, "TimeOrLifeText"));
-		Assert.Equal("400", Shown(host, "TotalCoinText"));
+		Assert.Equal("+2", TestGame.Shown(host, "TimeOrLifeText"));
+		Assert.Equal("400", TestGame.Shown(host, "TotalCoinText"));
 		WaitFor(host, "GameplayScreen(Clone)", 8);
-		Assert.Equal("2", Shown(host, "TimerCount"));
+		Assert.Equal("2", TestGame.Shown(host, "TimerCount"));
 		Miss(host);
 		Miss(host);
 
 		WaitFor(host, "GetMoreTimesScreen(Clone)", 4);
 		Assert.True(host.Click("SkipBG"));
 		WaitFor(host, "GameOverScreen(Clone)", 3);
-		Assert.Equal("3", Shown(host, "Area4Value"));
-		Assert.Equal("GOLD GAINED : 0", Shown(host, "GoldGainedText"));
-		Assert.Equal("400", Shown(host, "TotalGoldTextMiddle"));
+		Assert.Equal("3", TestGame.Shown(host, "Area4Value"));
+		Assert.Equal("GOLD GAINED : 0", TestGame.Shown(host, "GoldGainedText"));
+		Assert.Equal("400", TestGame.Shown(host, "TotalGoldTextMiddle"));
 		Assert.Equal("3", Saved(prefs, "SuddenDeathHighScore"));
 	}
 
@@ -212,24 +202,24 @@ public class PlayTests
 	{
 		string prefs = TestGame.NewPrefs();
 		GameHost host = Playing("Challenge", prefs);
-		Assert.Equal("20", Shown(host, "CenterValue"));
-		Assert.Equal("STAGE 1", Shown(host, "CenterText1"));
-		while (int.Parse(Shown(host, "ScoreCount")) < 20 && int.Parse(Shown(host, "TimerCount")) > 2)
+		Assert.Equal("20", TestGame.Shown(host, "CenterValue"));
+		Assert.Equal("STAGE 1", TestGame.Shown(host, "CenterText1"));
+		while (int.Parse(TestGame.Shown(host, "ScoreCount")) < 20 && int.Parse(TestGame.Shown(host, "TimerCount")) > 2)
 			Throw(host, 250, 1.5f);
 
 		WaitFor(host, "ChallengeModeDetails(Clone)", 40);
-		Assert.Equal("Stage 2", Shown(host, "StageText"));
-		Assert.Equal("45", Shown(host, "TargetValueText"));
+		Assert.Equal("Stage 2", TestGame.Shown(host, "StageText"));
+		Assert.Equal("45", TestGame.Shown(host, "TargetValueText"));
 		Assert.Equal("1", Saved(prefs, "CheckIndex"));
 		Assert.Equal("45", Saved(prefs, "TargetScore"));
 		Assert.Equal("35", Saved(prefs, "ChallengeTime"));
 
 		Assert.True(host.Click("ChallengeDetailBG"));
 		WaitFor(host, "GameplayScreen(Clone)", 6);
-		Assert.Equal("45", Shown(host, "CenterValue"));
-		Assert.Equal("STAGE 2", Shown(host, "CenterText1"));
+		Assert.Equal("45", TestGame.Shown(host, "CenterValue"));
+		Assert.Equal("STAGE 2", TestGame.Shown(host, "CenterText1"));
 		WaitFor(host, "GameOverScreen(Clone)", 40);
-		Assert.Equal("1", Shown(host, "Area2Value"));
+		Assert.Equal("1", TestGame.Shown(host, "Area2Value"));
 	}
 
 	[Fact]
@@ -244,13 +234,13 @@ public class PlayTests
 		host.Wait(1);
 		Assert.True(host.Click("PlayBG"));
 		WaitFor(host, "CheckPointScreen(Clone)", 3);
-		Assert.Equal("Stage 5", Shown(host, "YesStageText"));
-		Assert.Equal("150", Shown(host, "YesTargetValueText"));
+		Assert.Equal("Stage 5", TestGame.Shown(host, "YesStageText"));
+		Assert.Equal("150", TestGame.Shown(host, "YesTargetValueText"));
 		Assert.True(host.Click("YesButton"));
 		WaitFor(host, "GameplayScreen(Clone)", 6);
-		Assert.Equal("150", Shown(host, "CenterValue"));
-		Assert.Equal("112", Shown(host, "ScoreCount"));
-		Assert.InRange(int.Parse(Shown(host, "TimerCount")), 18, 20);
+		Assert.Equal("150", TestGame.Shown(host, "CenterValue"));
+		Assert.Equal("112", TestGame.Shown(host, "ScoreCount"));
+		Assert.InRange(int.Parse(TestGame.Shown(host, "TimerCount")), 18, 20);
 		Assert.Equal("400", Saved(prefs, "TotalAvailableCoin"));
 		Assert.Equal("8", Saved(prefs, "CheckValue"));
 	}
@@ -262,18 +252,18 @@ public class PlayTests
 		host.Wait(2);
 		Assert.True(host.Click("PauseBG"));
 		WaitFor(host, "PauseScreen(Clone)", 2);
-		string left = Shown(host, "Area4Value");
+		string left = TestGame.Shown(host, "Area4Value");
 		host.Wait(5);
-		Assert.Equal(left, Shown(host, "TimerCount"));
-		string track = Shown(host, "Equalizer clip");
+		Assert.Equal(left, TestGame.Shown(host, "TimerCount"));
+		string track = TestGame.Shown(host, "Equalizer clip");
 		Assert.True(host.Click("NextButton(Game)"));
-		string next = Shown(host, "Equalizer clip");
+		string next = TestGame.Shown(host, "Equalizer clip");
 		Assert.NotEqual(track, next);
 		Assert.True(host.Click("PreviousButton(Game)"));
-		Assert.Equal(track, Shown(host, "Equalizer clip"));
+		Assert.Equal(track, TestGame.Shown(host, "Equalizer clip"));
 		Assert.True(host.Click("ResumeButtonBG"));
 		host.Wait(2);
-		Assert.InRange(int.Parse(Shown(host, "TimerCount")), int.Parse(left) - 3, int.Parse(left) - 1);
+		Assert.InRange(int.Parse(TestGame.Shown(host, "TimerCount")), int.Parse(left) - 3, int.Parse(left) - 1);
 
 		Assert.True(host.Click("PauseBG"));
 		WaitFor(host, "PauseScreen(Clone)", 2);
@@ -281,7 +271,7 @@ public class PlayTests
 		WaitFor(host, "Are You Sure(Clone)", 2);
 		Assert.True(host.Click("Yes"));
 		WaitFor(host, "GameplayScreen(Clone)", 8);
-		Assert.InRange(int.Parse(Shown(host, "TimerCount")), 57, 60);
+		Assert.InRange(int.Parse(TestGame.Shown(host, "TimerCount")), 57, 60);
 
 		Assert.True(host.Click("PauseBG"));
 		WaitFor(host, "PauseScreen(Clone)", 2);
@@ -302,14 +292,14 @@ public class PlayTests
 		List<string> printed = new List<string>();
 		GameHost host = Playing("TImeAttack", printed: printed);
 		WaitFor(host, "GetMoreTimesScreen(Clone)", 64);
-		Assert.Equal("+10", Shown(host, "Extra3Text"));
+		Assert.Equal("+10", TestGame.Shown(host, "Extra3Text"));
 		Assert.True(host.Click("GetNow3"));
 		host.Wait(1);
 		Assert.Contains("[screen] ProcessingScreen(Clone)", printed);
-		Assert.Equal("+10", Shown(host, "TimeOrLifeText"));
-		Assert.Equal("500", Shown(host, "TotalCoinText"));
+		Assert.Equal("+10", TestGame.Shown(host, "TimeOrLifeText"));
+		Assert.Equal("500", TestGame.Shown(host, "TotalCoinText"));
 		WaitFor(host, "GameplayScreen(Clone)", 8);
-		Assert.InRange(int.Parse(Shown(host, "TimerCount")), 8, 10);
+		Assert.InRange(int.Parse(TestGame.Shown(host, "TimerCount")), 8, 10);
 	}
 
 	[Fact]
@@ -319,14 +309,14 @@ public class PlayTests
 		GameHost host = Playing("TImeAttack", printed: printed);
 		Throw(host, 400);
 		Assert.Equal(ScoreMode.Normal, ScoreManager.instance.scoreMode);
-		Assert.Equal("1", Shown(host, "ScoreCount"));
+		Assert.Equal("1", TestGame.Shown(host, "ScoreCount"));
 		Throw(host, 250);
 		Throw(host, 250);
-		Assert.Equal("10", Shown(host, "ScoreCount"));
+		Assert.Equal("10", TestGame.Shown(host, "ScoreCount"));
 		Assert.DoesNotContain("[screen] Popups(Clone)", printed);
 		// The third Direct in a row: 3 points times the multiplier 3, plus the 3-combo bonus of 5.
 		Throw(host, 250);
-		Assert.Equal("24", Shown(host, "ScoreCount"));
+		Assert.Equal("24", TestGame.Shown(host, "ScoreCount"));
 		Assert.Contains("[screen] Popups(Clone)", printed);
 	}
 }

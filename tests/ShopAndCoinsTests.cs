@@ -8,15 +8,6 @@ using Xunit;
 /// </summary>
 public class ShopAndCoinsTests
 {
-	/// <summary>The text a label shows, as the show command prints it; null when none shows.</summary>
-	static string Text(GameHost host, string name)
-	{
-		foreach (string line in host.Show())
-			if (line.StartsWith("  " + name + ": "))
-				return line.Substring(name.Length + 4);
-		return null;
-	}
-
 	static int Saved(string key)
 	{
 		return GameSaveManager.instance.UpdateIntDataInDevice(key, 0, true);
@@ -42,18 +33,18 @@ public class ShopAndCoinsTests
 		GameHost host = OpenStore();
 		host.Click("BuyBtn");
 		host.Wait(1.5f);
-		Assert.Equal("Selected", Text(host, "UnlockEnvironmentText0"));
-		Assert.Equal("500", Text(host, "TotalCoinText"));
+		Assert.Equal("Selected", TestGame.Shown(host, "UnlockEnvironmentText0"));
+		Assert.Equal("500", TestGame.Shown(host, "TotalCoinText"));
 
 		host.Click("SelectBall");
 		host.Wait(1);
 		NextPage(host);
-		Assert.Equal("500", Text(host, "ItemPrice"));
+		Assert.Equal("500", TestGame.Shown(host, "ItemPrice"));
 		host.Click("BuyBtn");
 		host.Wait(1.5f);
-		Assert.Equal("0", Text(host, "TotalCoinText"));
-		Assert.Equal("Selected", Text(host, "UnlockBallText1"));
-		Assert.Equal("Unlock", Text(host, "UnlockBallText2"));
+		Assert.Equal("0", TestGame.Shown(host, "TotalCoinText"));
+		Assert.Equal("Selected", TestGame.Shown(host, "UnlockBallText1"));
+		Assert.Equal("Unlock", TestGame.Shown(host, "UnlockBallText2"));
 		Assert.Equal(1, Saved("BallisAvailable1"));
 		Assert.Equal(1, Saved("EnvironmentisSelected0"));
 		Assert.Equal(0, Saved("TotalAvailableCoin"));
@@ -80,19 +71,19 @@ public class ShopAndCoinsTests
 		NextPage(host);
 		host.Click("BuyBtn");
 		host.Wait(1.5f);
-		Assert.Equal("Select", Text(host, "UnlockBallText0"));
+		Assert.Equal("Select", TestGame.Shown(host, "UnlockBallText0"));
 		host.Swipe(100, 480, 500, 480);
 		host.Wait(0.5f);
 		host.Click("ClassicBall");
-		Assert.Equal("Selected", Text(host, "UnlockBallText0"));
-		Assert.Equal("Select", Text(host, "UnlockBallText1"));
+		Assert.Equal("Selected", TestGame.Shown(host, "UnlockBallText0"));
+		Assert.Equal("Select", TestGame.Shown(host, "UnlockBallText1"));
 
 		host = OpenStore(prefs);
 		host.Click("SelectBall");
 		host.Wait(1);
-		Assert.Equal("Selected", Text(host, "UnlockBallText0"));
-		Assert.Equal("Select", Text(host, "UnlockBallText1"));
-		Assert.Equal("Unlock", Text(host, "UnlockBallText2"));
+		Assert.Equal("Selected", TestGame.Shown(host, "UnlockBallText0"));
+		Assert.Equal("Select", TestGame.Shown(host, "UnlockBallText1"));
+		Assert.Equal("Unlock", TestGame.Shown(host, "UnlockBallText2"));
 	}
 
 	[Fact]
@@ -104,7 +95,7 @@ public class ShopAndCoinsTests
 		host.Wait(1);
 		host.Click("SelectAddups");
 		host.Wait(1);
-		Assert.Equal("Upgrade for 500", Text(host, "CoinUpgradeValue"));
+		Assert.Equal("Upgrade for 500", TestGame.Shown(host, "CoinUpgradeValue"));
 		host.Click("BuyBtn");
 		NextPage(host);
 		host.Click("BuyBtn");
@@ -115,11 +106,11 @@ public class ShopAndCoinsTests
 		Assert.Equal(500, InGameCoinManager.instance.TotalCoinsInGame);
 		foreach (string kind in new[] { "Coin", "Time", "Life" })
 		{
-			Assert.Equal("Upgrade for 1000", Text(host, kind + "UpgradeValue"));
-			Assert.Equal("Bonus(LV1 + 20% Coin)", Text(host, kind + "UpgradeDetail"));
+			Assert.Equal("Upgrade for 1000", TestGame.Shown(host, kind + "UpgradeValue"));
+			Assert.Equal("Bonus(LV1 + 20% Coin)", TestGame.Shown(host, kind + "UpgradeDetail"));
 			Assert.Equal(1, Saved(kind + "Upgrades"));
 		}
-		Assert.Equal("1000", Text(host, "ItemPrice"));
+		Assert.Equal("1000", TestGame.Shown(host, "ItemPrice"));
 	}
 
 	[Fact]
@@ -129,17 +120,17 @@ public class ShopAndCoinsTests
 		host.Click("SelectBall");
 		host.Wait(1);
 		NextPage(host);
-		Assert.Equal("Watch 3", Text(host, "AdsObject6"));
+		Assert.Equal("Watch 3", TestGame.Shown(host, "AdsObject6"));
 		host.Click("WatchVideoBtn");
 		host.Wait(0.2f);
-		Assert.Equal("Watch 2", Text(host, "AdsObject6"));
+		Assert.Equal("Watch 2", TestGame.Shown(host, "AdsObject6"));
 		host.Click("WatchVideoBtn");
 		host.Wait(0.2f);
-		Assert.Equal("Unlock", Text(host, "UnlockBallText1"));
+		Assert.Equal("Unlock", TestGame.Shown(host, "UnlockBallText1"));
 		host.Click("WatchVideoBtn");
 		host.Wait(0.2f);
-		Assert.Equal("Selected", Text(host, "UnlockBallText1"));
-		Assert.Equal("500", Text(host, "TotalCoinText"));
+		Assert.Equal("Selected", TestGame.Shown(host, "UnlockBallText1"));
+		Assert.Equal("500", TestGame.Shown(host, "TotalCoinText"));
 		Assert.Equal(3, GameSaveManager.instance.GetVideoCount(2, "BallSelectionScreen"));
 		Assert.Equal(1, Saved("BallisAvailable1"));
 	}
@@ -156,7 +147,7 @@ public class ShopAndCoinsTests
 		host.Click("WatchVideoBtn");
 		host.Wait(0.2f);
 		Assert.Equal(1, MainGameManager.instance.CoinUpgrades.currentUpgrade);
-		Assert.Equal("Upgrade for 1000", Text(host, "CoinUpgradeValue"));
+		Assert.Equal("Upgrade for 1000", TestGame.Shown(host, "CoinUpgradeValue"));
 		Assert.Equal(500, InGameCoinManager.instance.TotalCoinsInGame);
 	}
 
@@ -183,10 +174,10 @@ public class ShopAndCoinsTests
 		{
 			NativeBridge.NativeLayer.PurchasesPaid = false;
 		}
-		Assert.Equal("+6000", Text(host, "CoinValue"));
+		Assert.Equal("+6000", TestGame.Shown(host, "CoinValue"));
 		Assert.Equal(6500, Saved("TotalAvailableCoin"));
 		host.Wait(1.5f);
-		Assert.Equal("6500", Text(host, "TotalCoinText"));
+		Assert.Equal("6500", TestGame.Shown(host, "TotalCoinText"));
 		Assert.DoesNotContain("AddCoin(Clone)", TestGame.ScreenNames(host));
 	}
 
@@ -198,9 +189,9 @@ public class ShopAndCoinsTests
 		host.Wait(1);
 		host.Click("GetCoinAds");
 		host.Wait(0.5f);
-		Assert.Equal("+500", Text(host, "CoinValue"));
+		Assert.Equal("+500", TestGame.Shown(host, "CoinValue"));
 		host.Wait(1.5f);
-		Assert.Equal("1000", Text(host, "TotalCoinText"));
+		Assert.Equal("1000", TestGame.Shown(host, "TotalCoinText"));
 
 		host.Click("RateAndReview");
 		host.Wait(0.5f);
@@ -209,7 +200,7 @@ public class ShopAndCoinsTests
 
 		host.Click("BackBG");
 		host.Wait(1);
-		Assert.Equal("1000", Text(host, "TotalCoinText"));
+		Assert.Equal("1000", TestGame.Shown(host, "TotalCoinText"));
 		Assert.Contains("MainMenu_1(Clone)", TestGame.ScreenNames(host));
 	}
 
@@ -222,13 +213,13 @@ public class ShopAndCoinsTests
 		Assert.Equal(new[] { "FreeCoinsScreen(Clone)" }, TestGame.ScreenNames(host));
 		host.Click("FreeCoins");
 		host.Wait(1);
-		Assert.Equal("+500", Text(host, "CoinValue"));
+		Assert.Equal("+500", TestGame.Shown(host, "CoinValue"));
 		host.Wait(1.5f);
-		Assert.Equal("1000", Text(host, "TotalCoinText"));
+		Assert.Equal("1000", TestGame.Shown(host, "TotalCoinText"));
 		host.Click("BackBG");
 		host.Wait(1);
 		Assert.Contains("ShopScreen_1(Clone)", TestGame.ScreenNames(host));
-		Assert.Equal("1000", Text(host, "TotalCoinText"));
+		Assert.Equal("1000", TestGame.Shown(host, "TotalCoinText"));
 	}
 
 	[Fact]
@@ -239,7 +230,7 @@ public class ShopAndCoinsTests
 		host.Click("FreeCoins");
 		host.Wait(0.5f);
 		Assert.Contains("ShopScreen_1(Clone)", TestGame.ScreenNames(host));
-		Assert.Equal("1000", Text(host, "TotalCoinText"));
+		Assert.Equal("1000", TestGame.Shown(host, "TotalCoinText"));
 		Assert.Equal(1000, Saved("TotalAvailableCoin"));
 	}
 
@@ -249,7 +240,7 @@ public class ShopAndCoinsTests
 		GameHost host = TestGame.AtMainMenu();
 		host.Click("FreeCoinBtn");
 		host.Wait(0.2f);
-		Assert.Equal("1000", Text(host, "TotalCoinText"));
+		Assert.Equal("1000", TestGame.Shown(host, "TotalCoinText"));
 		Assert.Equal(1000, Saved("TotalAvailableCoin"));
 	}
 
@@ -258,16 +249,16 @@ public class ShopAndCoinsTests
 	{
 		string prefs = TestGame.NewPrefs();
 		GameHost host = TestGame.AtMainMenu(prefs: prefs);
-		Assert.Null(Text(host, "CharacterName"));
+		Assert.Null(TestGame.Shown(host, "CharacterName"));
 		host.Click("CharacterSelect");
 		host.Wait(1);
 		host.Click("Character2");
 		host.Wait(1);
-		Assert.Equal("Jenny", Text(host, "CharacterName"));
+		Assert.Equal("Jenny", TestGame.Shown(host, "CharacterName"));
 		Assert.Equal("AvatarJenny", host.FindItem("CharacterSelect").GetComponent<GUITexture>().texture.name);
 
 		host = TestGame.AtMainMenu(prefs: prefs);
-		Assert.Equal("Jenny", Text(host, "CharacterName"));
+		Assert.Equal("Jenny", TestGame.Shown(host, "CharacterName"));
 		Assert.Equal("AvatarJenny", host.FindItem("CharacterSelect").GetComponent<GUITexture>().texture.name);
 	}
 
@@ -295,7 +286,7 @@ public class ShopAndCoinsTests
 			host.Wait(1);
 			host.Click("AddCoins");
 			host.Wait(1);
-			Assert.Equal(languages[i, 2], Text(host, "RateToRemoveadd"));
+			Assert.Equal(languages[i, 2], TestGame.Shown(host, "RateToRemoveadd"));
 			host.Click("BackBG");
 			host.Wait(1);
 		}
@@ -304,7 +295,7 @@ public class ShopAndCoinsTests
 		Assert.Equal(LanGuage.Persian, MainGameManager.instance.eLanguage);
 		host.Click("AddCoins");
 		host.Wait(1);
-		Assert.Equal("بازی‌های دیگر را ببین", Text(host, "RateToRemoveadd"));
+		Assert.Equal("بازی‌های دیگر را ببین", TestGame.Shown(host, "RateToRemoveadd"));
 	}
 
 	[Fact]
@@ -321,11 +312,11 @@ public class ShopAndCoinsTests
 		GameHost host = TestGame.AtMainMenu(prefs: prefs);
 		host.Click("Stats");
 		host.Wait(1);
-		Assert.Equal("120", Text(host, "TimeAttackHighScoreValue"));
-		Assert.Equal("0", Text(host, "SuddenDeathHighScoreValue"));
-		Assert.Equal("4", Text(host, "SuddenDeathTimesPlayedValue"));
-		Assert.Equal("95 Sec", Text(host, "ChallengesLongestSessionValue"));
-		Assert.Equal("3", Text(host, "ChallengesHigestCheckPointValue"));
+		Assert.Equal("120", TestGame.Shown(host, "TimeAttackHighScoreValue"));
+		Assert.Equal("0", TestGame.Shown(host, "SuddenDeathHighScoreValue"));
+		Assert.Equal("4", TestGame.Shown(host, "SuddenDeathTimesPlayedValue"));
+		Assert.Equal("95 Sec", TestGame.Shown(host, "ChallengesLongestSessionValue"));
+		Assert.Equal("3", TestGame.Shown(host, "ChallengesHigestCheckPointValue"));
 
 		StatsShoScroll pages = GameObject.Find("StatsPages(Clone)").GetComponent<StatsShoScroll>();
 		NextPage(host);
@@ -359,23 +350,23 @@ public class ShopAndCoinsTests
 		host.Wait(1);
 		host.Click("TimeAttack");
 		host.Wait(1);
-		Assert.StartsWith("1. 50 ", Text(host, "Row1"));
-		Assert.StartsWith("2. 40 ", Text(host, "Row2"));
-		Assert.StartsWith("3. 30 ", Text(host, "Row3"));
-		Assert.Null(Text(host, "Row4"));
+		Assert.StartsWith("1. 50 ", TestGame.Shown(host, "Row1"));
+		Assert.StartsWith("2. 40 ", TestGame.Shown(host, "Row2"));
+		Assert.StartsWith("3. 30 ", TestGame.Shown(host, "Row3"));
+		Assert.Null(TestGame.Shown(host, "Row4"));
 		host.Click("BackBG");
 		host.Wait(1);
 		host.Click("SuddenDeath");
 		host.Wait(1);
-		Assert.StartsWith("1. 7 ", Text(host, "Row1"));
-		Assert.Null(Text(host, "Row2"));
+		Assert.StartsWith("1. 7 ", TestGame.Shown(host, "Row1"));
+		Assert.Null(TestGame.Shown(host, "Row2"));
 
 		host.Click("BackBG");
 		host.Wait(1);
 		host.Click("ClearBG");
 		host.Click("TimeAttack");
 		host.Wait(1);
-		Assert.Equal("TIME ATTACK", Text(host, "HeaderText"));
-		Assert.Null(Text(host, "Row1"));
+		Assert.Equal("TIME ATTACK", TestGame.Shown(host, "HeaderText"));
+		Assert.Null(TestGame.Shown(host, "Row1"));
 	}
 }

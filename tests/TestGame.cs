@@ -40,4 +40,14 @@ public static class TestGame
 			names.Add(go.name);
 		return names;
 	}
+
+	/// <summary>The value of a text that Show prints as "  name: value" (the last one printed); null when none shows.</summary>
+	public static string Shown(GameHost host, string name)
+	{
+		string value = null;
+		foreach (string line in host.Show())
+			if (line.StartsWith("  " + name + ": "))
+				value = line.Substring(name.Length + 4);
+		return value;
+	}
 }
