@@ -6,29 +6,12 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Issue 6, jobs 8-15: credits, the settings popup, music and effects, the free-ball offer and the
-/// game over ball offer, the back key, app pause and resume, the build variants, the native requests
-/// and the image loader, each from the main menu of the start's scene with the typed commands' calls.
+/// Credits, the settings popup, music and effects, the free-ball offer and the game over ball
+/// offer, the back key, app pause and resume, the build variants, the native requests and the image
+/// loader, each from the main menu of the start's scene with the typed commands' calls.
 /// </summary>
 public class MenuTests
 {
-	/// <summary>Runs act with the console captured; returns the "[native] ..." lines it printed.</summary>
-	static List<string> Native(Action act)
-	{
-		TextWriter console = Console.Out;
-		StringWriter captured = new StringWriter();
-		Console.SetOut(captured);
-		try
-		{
-			act();
-		}
-		finally
-		{
-			Console.SetOut(console);
-		}
-		return new List<string>(captured.ToString().Split(Environment.NewLine)).FindAll(l => l.StartsWith("[native]"));
-	}
-
 	/// <summary>A Time Attack round from the main menu, let run out and skipped to game over.</summary>
 	static void PlayRoundToGameOver(GameHost host, string gameOver = "GameOverScreen(Clone)")
 	{
@@ -136,7 +119,7 @@ public class MenuTests
 		host.Wait(1);
 		Assert.Equal(new[] { "GameOverScreen(Clone)", "GetFreeBall(Clone)" }, TestGame.ScreenNames(host));
 
-		List<string> native = Native(() =>
+		List<string> native = TestGame.Native(() =>
 		{
 			host.Click("FreeButton");
 			host.Wait(2);
@@ -161,6 +144,14 @@ public class MenuTests
 		host.Wait(9);
 		PlayRoundToGameOver(host);
 		host.Wait(1);
+		Assert.Equal(new[] { "GameOverScreen(Clone)" }, TestGame.ScreenNames(host));
+		Assert.Equal(2, PlayerPrefs.GetInt("CurrentGamePlayIndex"));
+
+		// Back from the store shows game over again, but no round was played.
+		Assert.True(host.Click("StoreBG"));
+		host.Wait(1);
+		Assert.True(host.Click("BackBG"));
+		host.Wait(2);
 		Assert.Equal(new[] { "GameOverScreen(Clone)" }, TestGame.ScreenNames(host));
 		Assert.Equal(2, PlayerPrefs.GetInt("CurrentGamePlayIndex"));
 	}
@@ -259,7 +250,7 @@ public class MenuTests
 		host.Wait(1);
 		Assert.Equal(new[] { "MainMenu_1(Clone)" }, TestGame.ScreenNames(host));
 
-		List<string> native = Native(() => host.Key("Escape"));
+		List<string> native = TestGame.Native(() => host.Key("Escape"));
 		Assert.Equal(new[] { "[native] ApplicationQuit" }, native);
 		Assert.True(host.Quit);
 	}
@@ -324,7 +315,7 @@ public class MenuTests
 	public void AchievementsAnalyticsAndAdsReachTheNativeLayer()
 	{
 		GameHost host = null;
-		List<string> native = Native(() =>
+		List<string> native = TestGame.Native(() =>
 		{
 			host = TestGame.AtMainMenu();
 			host.Click("Achievement");

@@ -142,22 +142,25 @@ public class PlayTests
 		Assert.Equal("400", TestGame.Shown(host, "TotalCoinText"));
 		WaitFor(host, "GameplayScreen(Clone)", 8);
 		Assert.InRange(int.Parse(TestGame.Shown(host, "TimerCount")), 8, 10);
+		// Only balls in flight at time up stopped counting: a ball resting at the stop scores again.
+		Throw(host, 250);
+		Assert.Equal("18", TestGame.Shown(host, "ScoreCount"));
 
 		// Time up again: the next purchase costs double; skipping ends the round.
 		WaitFor(host, "GetMoreTimesScreen(Clone)", 14);
 		Assert.Equal("200", TestGame.Shown(host, "CoinValue1"));
 		Assert.True(host.Click("SkipBG"));
 		WaitFor(host, "GameOverScreen(Clone)", 3);
-		Assert.Equal("9", TestGame.Shown(host, "Area4Value"));
-		Assert.Equal("GOLD GAINED : 12", TestGame.Shown(host, "GoldGainedText"));
-		Assert.Equal("412", TestGame.Shown(host, "TotalGoldTextMiddle"));
+		Assert.Equal("18", TestGame.Shown(host, "Area4Value"));
+		Assert.Equal("GOLD GAINED : 14", TestGame.Shown(host, "GoldGainedText"));
+		Assert.Equal("414", TestGame.Shown(host, "TotalGoldTextMiddle"));
 
 		host = TestGame.Start(prefs: prefs);
 		host.Wait(9);
 		Assert.True(host.Click("Stats"));
 		host.Wait(2);
-		Assert.Equal("9", TestGame.Shown(host, "TimeAttackHighScoreValue"));
-		Assert.Equal("412", Saved(prefs, "TotalAvailableCoin"));
+		Assert.Equal("18", TestGame.Shown(host, "TimeAttackHighScoreValue"));
+		Assert.Equal("414", Saved(prefs, "TotalAvailableCoin"));
 	}
 
 	[Fact]
@@ -188,9 +191,14 @@ public class PlayTests
 		Miss(host);
 		Miss(host);
 
+		// The back key on the offer ends the round as skipping does: score posted, high score kept.
 		WaitFor(host, "GetMoreTimesScreen(Clone)", 4);
-		Assert.True(host.Click("SkipBG"));
-		WaitFor(host, "GameOverScreen(Clone)", 3);
+		List<string> native = TestGame.Native(() =>
+		{
+			host.Key("Escape");
+			WaitFor(host, "GameOverScreen(Clone)", 3);
+		});
+		Assert.Contains("[native] Send_Score 2_3", native);
 		Assert.Equal("3", TestGame.Shown(host, "Area4Value"));
 		Assert.Equal("GOLD GAINED : 0", TestGame.Shown(host, "GoldGainedText"));
 		Assert.Equal("400", TestGame.Shown(host, "TotalGoldTextMiddle"));
@@ -201,7 +209,8 @@ public class PlayTests
 	public void ChallengeClearedInTimeSavesTheNextStageAndAMissedTargetEndsIt()
 	{
 		string prefs = TestGame.NewPrefs();
-		GameHost host = Playing("Challenge", prefs);
+		List<string> printed = new List<string>();
+		GameHost host = Playing("Challenge", prefs, printed);
 		Assert.Equal("20", TestGame.Shown(host, "CenterValue"));
 		Assert.Equal("STAGE 1", TestGame.Shown(host, "CenterText1"));
 		while (int.Parse(TestGame.Shown(host, "ScoreCount")) < 20 && int.Parse(TestGame.Shown(host, "TimerCount")) > 2)
@@ -220,6 +229,15 @@ public class PlayTests
 		Assert.Equal("STAGE 2", TestGame.Shown(host, "CenterText1"));
 		WaitFor(host, "GameOverScreen(Clone)", 40);
 		Assert.Equal("1", TestGame.Shown(host, "Area2Value"));
+
+		// Retry loads the countdown and then the stage details in one frame: only the details open.
+		printed.Clear();
+		Assert.True(host.Click("RetryButtonBG"));
+		WaitFor(host, "ChallengeModeDetails(Clone)", 2);
+		Assert.True(host.Click("ChallengeDetailBG"));
+		WaitFor(host, "GameplayScreen(Clone)", 6);
+		Assert.Single(printed, "[screen] CountDown3(Clone)");
+		Assert.Equal(3, Balls(host).Count);
 	}
 
 	[Fact]
@@ -248,8 +266,11 @@ public class PlayTests
 	[Fact]
 	public void PauseHoldsTheTimerChangesTracksAndAsksBeforeRestartOrMenu()
 	{
-		GameHost host = Playing("TImeAttack");
-		host.Wait(2);
+		string prefs = TestGame.NewPrefs();
+		List<string> printed = new List<string>();
+		GameHost host = Playing("TImeAttack", prefs, printed);
+		Throw(host, 250);
+		Assert.Equal("3", TestGame.Shown(host, "ScoreCount"));
 		Assert.True(host.Click("PauseBG"));
 		WaitFor(host, "PauseScreen(Clone)", 2);
 		string left = TestGame.Shown(host, "Area4Value");
@@ -269,9 +290,15 @@ public class PlayTests
 		WaitFor(host, "PauseScreen(Clone)", 2);
 		Assert.True(host.Click("RetryButtonBG"));
 		WaitFor(host, "Are You Sure(Clone)", 2);
+		printed.Clear();
 		Assert.True(host.Click("Yes"));
 		WaitFor(host, "GameplayScreen(Clone)", 8);
 		Assert.InRange(int.Parse(TestGame.Shown(host, "TimerCount")), 57, 60);
+		// The countdown loaded twice in one frame starts once: one set of balls.
+		Assert.Single(printed, "[screen] CountDown3(Clone)");
+		Assert.Equal(3, Balls(host).Count);
+		// Each basket counts once in the stats, however often the player paused.
+		Assert.Equal("1", Saved(prefs, "TimeAttackTotalBallSinked"));
 
 		Assert.True(host.Click("PauseBG"));
 		WaitFor(host, "PauseScreen(Clone)", 2);

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.IO;
 using Xunit;
@@ -39,6 +40,23 @@ public static class TestGame
 		foreach (UnityEngine.GameObject go in host.Screens())
 			names.Add(go.name);
 		return names;
+	}
+
+	/// <summary>Runs act with the console captured; returns the "[native] ..." lines it printed.</summary>
+	public static List<string> Native(Action act)
+	{
+		TextWriter console = Console.Out;
+		StringWriter captured = new StringWriter();
+		Console.SetOut(captured);
+		try
+		{
+			act();
+		}
+		finally
+		{
+			Console.SetOut(console);
+		}
+		return new List<string>(captured.ToString().Split(Environment.NewLine)).FindAll(l => l.StartsWith("[native]"));
 	}
 
 	/// <summary>The value of a text that Show prints as "  name: value" (the last one printed); null when none shows.</summary>

@@ -67,6 +67,7 @@ public class  GameOverScreenGUIItemsManager : GUIItemsManager
 	bool isTrigger2;
 	bool startRecord;
 	bool androidBack;
+	bool roundFinished;
 	
 	
 	[SerializeField]
@@ -301,6 +302,7 @@ public class  GameOverScreenGUIItemsManager : GUIItemsManager
 
 
 		// Each check tests RunningMode itself, so at most one of the three fills the panel.
+		roundFinished = maingamemanager.CheckGameoverPageOneTime;
 		CheckingArcadeMode ();
 		CheckingSuddenDeathMode ();
 		CheckingChallengeMode ();
@@ -353,16 +355,16 @@ public class  GameOverScreenGUIItemsManager : GUIItemsManager
 
 		androidBack = true;
 
-		if (!maingamemanager.IsCashPlay)
+		if (!maingamemanager.IsCashPlay && roundFinished)
 		{
 			if(gamesavemanager.UpdateIntDataInDevice ("InappHappend", 0, true) != 1)
 			{
 				maingamemanager.CurrentGameplayIndex++;
 				gamesavemanager.UpdateIntDataInDevice("CurrentGamePlayIndex",maingamemanager.CurrentGameplayIndex,false);
 				
-				// Only non-cash play with the in-app check not returning 1 advances the counter.
-				// When it reaches MaxGamePlayIndex, the free-ball screen opens and the counter
-				// restarts at 0. With a max of 5, every fifth such round shows it.
+				// Only a finished round of non-cash play with the in-app check not returning 1
+				// advances the counter. When it reaches MaxGamePlayIndex, the free-ball screen opens
+				// and the counter restarts at 0. With a max of 5, every fifth such round shows it.
 				if(maingamemanager.CurrentGameplayIndex >= maingamemanager.MaxGamePlayIndex)
 				{
 					GameObject newManagerObj = (GameObject)Instantiate (FreeCoinsAwardManager.Instance.GetFreeBallScreenManager);

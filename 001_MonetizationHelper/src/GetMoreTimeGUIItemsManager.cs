@@ -496,8 +496,8 @@ public class GetMoreTimeGUIItemsManager : GUIItemsManager
 		// While paused, countdown stays fixed but the label is still rewritten every frame.
 		TimerText.text=((int)(countdown)).ToString();
 		// isStop lets the game-over screen load only once, even though Update keeps running after
-		// countdown goes below zero.
-		if(countdown<0 && isStop)
+		// countdown goes below zero. The back key ends the round the same way.
+		if((countdown<0 || Input.GetKeyDown(KeyCode.Escape)) && isStop)
 		{
 			maingamemanager.getmorecoinvaluecounter=0;
 			maingamemanager.getmorecoinvalueindex=1;
@@ -518,21 +518,6 @@ public class GetMoreTimeGUIItemsManager : GUIItemsManager
 
 		}
 
-        // GetKey is true on every frame the key is held, so LoadScreen can run on several frames.
-        // Unlike skip and timeout, this path does not reset the counters or the basket speed.
-        if (Input.GetKey(KeyCode.Escape))
-        {
-            ExternalInterfaceHandler.Instance.SendRequest(eEXTERNAL_REQ_TYPE.Show_Banner_Top_Ads, string.Empty, null);
-            if (ExternalInterfaceHandler.Instance.BuildType == eEXTERNAL_Build_Type.Custom)
-            {
-                _screenManager.LoadScreen("GameOverScreen2");
-            }
-            else
-            {
-                _screenManager.LoadScreen("GameOverScreen");
-            }
-
-        }
 		
 	}
 

@@ -306,7 +306,8 @@ public class MainGameManager : MonoBehaviour
 								{
 									// Balls still in flight stop counting toward the score once
 									// time is up.
-									items.GetComponent<FlickItemHandler>().CheckScore = false;
+									if(items.GetComponent<FlickItemHandler>().checklife)
+										items.GetComponent<FlickItemHandler>().CheckScore = false;
 								}
 								// Clearing isTriger makes this branch fire once, until something
 								// sets it again.
@@ -355,7 +356,8 @@ public class MainGameManager : MonoBehaviour
 								
 								foreach(GameObject items in GeneratedBalls)
 								{
-									items.GetComponent<FlickItemHandler>().CheckScore = false;
+									if(items.GetComponent<FlickItemHandler>().checklife)
+										items.GetComponent<FlickItemHandler>().CheckScore = false;
 								}
 								isTriger = false;
 							}

@@ -206,9 +206,10 @@ public class PauseScreenGUIItemsManager : GUIItemsManager
     }
 
     /// <summary>
-    /// Runs once from Start, so every pause adds the current BasketSinked to the saved total. For
-    /// example, 5 sunk with a total of 20 saves 25. tempBasketSinked keeps the amount just added.
-    /// Cash play skips the total entirely.
+    /// Runs once from Start, so every pause adds the baskets sunk since the last pause to the saved
+    /// total. For example, 5 sunk with 2 of them added at an earlier pause and a total of 20 saves
+    /// 23. tempBasketSinked keeps the amount of this round already added. Cash play skips the total
+    /// entirely.
     /// </summary>
     private void CheckingArcadeMode()
     {
@@ -226,8 +227,8 @@ public class PauseScreenGUIItemsManager : GUIItemsManager
         Area4Value.text = timemanaging.countdown.ToString("f0");
         if (!maingamemanager.IsCashPlay)
         {
+            maingamemanager.TimeAttackTotalBallSinked += maingamemanager.BasketSinked - maingamemanager.tempBasketSinked;
             maingamemanager.tempBasketSinked = maingamemanager.BasketSinked;
-            maingamemanager.TimeAttackTotalBallSinked += maingamemanager.BasketSinked;
 
             gamesavemanager.UpdateIntDataInDevice("TimeAttackTotalBallSinked", maingamemanager.TimeAttackTotalBallSinked, false);
         }
@@ -253,8 +254,8 @@ public class PauseScreenGUIItemsManager : GUIItemsManager
         Area3Value.text = ("X" + maingamemanager.MultiplierValue).ToString();
         // Sudden death shows lives left where the timed modes show time.
         Area4Value.text = maingamemanager.Life.ToString();
+        maingamemanager.SuddenDeathTotalBallSinked += maingamemanager.BasketSinked - maingamemanager.tempBasketSinked;
         maingamemanager.tempBasketSinked = maingamemanager.BasketSinked;
-        maingamemanager.SuddenDeathTotalBallSinked += maingamemanager.BasketSinked;
         gamesavemanager.UpdateIntDataInDevice("SuddenDeathTotalBallSinked", maingamemanager.SuddenDeathTotalBallSinked, false);
     }
 
@@ -270,8 +271,8 @@ public class PauseScreenGUIItemsManager : GUIItemsManager
         // CheckPointIndex is zero-based; index 0 is shown as stage "1".
         Area3Value.text = (scoremanager.CheckPointIndex + 1).ToString();
         Area4Value.text = timemanaging.countdown.ToString("f0");
+        maingamemanager.ChallengesTotalBallSinked += maingamemanager.BasketSinked - maingamemanager.tempBasketSinked;
         maingamemanager.tempBasketSinked = maingamemanager.BasketSinked;
-        maingamemanager.ChallengesTotalBallSinked += maingamemanager.BasketSinked;
         gamesavemanager.UpdateIntDataInDevice("ChallengesTotalBallSinked", maingamemanager.ChallengesTotalBallSinked, false);
     }
 

@@ -4,8 +4,8 @@ using System.Collections;
 /// <summary>
 /// Shows one screen at a time from its screen prefabs, each named by its screen name. LoadScreen
 /// lets the current screen exit and puts a copy of the named prefab ("name(Clone)") under this
-/// object; defaultScreen is loaded in Start. closeScreenManager lets the current screen exit and
-/// then destroys this manager.
+/// object; a screen replaced in the frame it was loaded never starts. defaultScreen is loaded in
+/// Start. closeScreenManager lets the current screen exit and then destroys this manager.
 /// </summary>
 public class ScreenManager : MonoBehaviour
 {
@@ -18,6 +18,7 @@ public class ScreenManager : MonoBehaviour
 	public GUIItemsManager _CurrentScreen;
 
 	private bool mClosing = false;
+	private int mLoadedFrame = -1;
 
 	void Start()
 	{
@@ -43,10 +44,17 @@ public class ScreenManager : MonoBehaviour
 			Debug.Log("ScreenManager " + name + ": error, no screen prefab named \"" + screenName + "\"");
 			return;
 		}
-		if (_CurrentScreen != null)
+		if (_CurrentScreen != null && mLoadedFrame == Time.frameCount)
+		{
+			// Replaced in the frame it was loaded, the screen has not started yet: it goes at once
+			// and never starts.
+			Destroy(_CurrentScreen.gameObject);
+		}
+		else if (_CurrentScreen != null)
 		{
 			_CurrentScreen.Exit();
 		}
+		mLoadedFrame = Time.frameCount;
 		GameObject screenObject = Instantiate(prefab);
 		screenObject.transform.SetParent(transform);
 		_CurrentScreen = screenObject.GetComponent<GUIItemsManager>();

@@ -29,6 +29,7 @@ namespace UnityEngine
 		static readonly List<Coroutine> coroutines = new List<Coroutine>();
 		static readonly List<Timed> invokes = new List<Timed>();
 		static readonly List<Timed> destroys = new List<Timed>();
+		static readonly List<GameObject> clicks = new List<GameObject>();
 		static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
 		static bool building;
 		static bool inFrame;
@@ -83,6 +84,7 @@ namespace UnityEngine
 			coroutines.Clear();
 			invokes.Clear();
 			destroys.Clear();
+			clicks.Clear();
 			pendingScene = -1;
 			QuitRequested = false;
 		}
@@ -120,14 +122,27 @@ namespace UnityEngine
 			Input.PressKey(key);
 		}
 
-		/// <summary>Sends OnMouseDown, OnMouseUp and OnMouseUpAsButton to the scripts of an active live object.</summary>
+		/// <summary>
+		/// A click on an object: in the next frame, after Start and before Update (where Unity handles
+		/// input events), its scripts get OnMouseDown, OnMouseUp and OnMouseUpAsButton if it is still
+		/// active and live.
+		/// </summary>
 		public static void Click(GameObject go)
 		{
-			if (go == null || !go.IsLive || !go.activeInHierarchy)
-				return;
-			SendMessageTo(go, "OnMouseDown", null);
-			SendMessageTo(go, "OnMouseUp", null);
-			SendMessageTo(go, "OnMouseUpAsButton", null);
+			clicks.Add(go);
+		}
+
+		static void RunClicks()
+		{
+			foreach (GameObject go in clicks.ToArray())
+			{
+				if (go == null || !go.IsLive || !go.activeInHierarchy)
+					continue;
+				SendMessageTo(go, "OnMouseDown", null);
+				SendMessageTo(go, "OnMouseUp", null);
+				SendMessageTo(go, "OnMouseUpAsButton", null);
+			}
+			clicks.Clear();
 		}
 
 		public static void SendApplicationPause(bool paused)
@@ -136,7 +151,7 @@ namespace UnityEngine
 				Message(mb, "OnApplicationPause", paused);
 		}
 
-		/// <summary>One frame: time, Start, Update, Invoke, coroutines, physics, destroy queue, a pending scene load.</summary>
+		/// <summary>One frame: time, Start, clicks, Update, Invoke, coroutines, physics, destroy queue, a pending scene load.</summary>
 		public static void Step()
 		{
 			frame++;
@@ -157,6 +172,7 @@ namespace UnityEngine
 							StartCoroutine(mb, routine, null);
 					}
 				}
+				RunClicks();
 				foreach (MonoBehaviour mb in scripts)
 					if (mb.started && Runs(mb))
 						Message(mb, "Update", null);

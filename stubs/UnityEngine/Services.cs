@@ -22,6 +22,11 @@ namespace UnityEngine
 		{
 			get { return (float)Engine.time; }
 		}
+
+		public static int frameCount
+		{
+			get { return Engine.frame; }
+		}
 	}
 
 	public enum KeyCode
