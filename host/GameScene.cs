@@ -263,7 +263,26 @@ public static class GameScene
 			ShopScreenGUIItemsManager shop = screens[name].GetComponent<ShopScreenGUIItemsManager>();
 			Set(shop, "EnviromentCount", new[] { 0, 3, 5, 8 });
 			Set(shop, "UpgradeCount", new[] { 10, 10, 10 });
+			// The offer panel, which the code shows and hides through AdsObject: the buy and video
+			// buttons, the price and the "free" label are among its objects, the others are labels.
+			string[] offer = { "BuyBtn", "AdsObject1", "ItemPrice", "WatchVideoBtn", "VideoCountText", "AdsObject5", "AdsObject6", "AdsObject7", "AdsObject8", "AdsObject9", "AdsObject10" };
+			GameObject[] panel = new GameObject[offer.Length];
+			for (int i = 0; i < offer.Length; i++)
+			{
+				Transform item = screens[name].transform.Find(offer[i]);
+				panel[i] = item != null ? item.gameObject : Obj(offer[i], screens[name]);
+				if (item == null)
+					panel[i].AddComponent<GUIText>();
+			}
+			Set(shop, "AdsObject", panel);
+			Set(shop, "ItemPrice", panel[2].GetComponent<GUIText>());
+			shop.VideoCountText = panel[4].GetComponent<GUIText>();
 		}
+		// The Premium build hides the remove-ads message by hiding _RemoveAdsMsg, the object that
+		// carries it.
+		CoinPurchaseGUIItemsManager coinScreen = screens["CoinPurchase"].GetComponent<CoinPurchaseGUIItemsManager>();
+		coinScreen.RemoveAddsMessage = Obj("RemoveAddsMessage", screens["CoinPurchase"]).AddComponent<GUIText>();
+		coinScreen._RemoveAdsMsg = coinScreen.RemoveAddsMessage.gameObject;
 
 		Finish();
 	}

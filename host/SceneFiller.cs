@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
+using System.Reflection.Emit;
 using UnityEngine;
 
 /// <summary>
@@ -10,7 +11,8 @@ using UnityEngine;
 /// components (public or [SerializeField]) that are still null get a child object named after the
 /// field carrying that component (or the item the screen table binds to the field, or the scene's
 /// single instance of a game manager); textures (named after the field), clips and materials get
-/// blank placeholders.
+/// blank placeholders. A field that no line of the game reads, or that the screen table leaves
+/// empty on a screen, stays unassigned.
 /// </summary>
 public static class SceneFiller
 {
@@ -27,6 +29,7 @@ public static class SceneFiller
 
 	static Assembly game = typeof(MainGameManager).Assembly;
 	static List<Component> sceneComponents;
+	static HashSet<int> readFields;
 
 	public static void Fill(List<GameObject> roots, List<GameObject> prefabs)
 	{
@@ -62,13 +65,59 @@ public static class SceneFiller
 		return f.IsPublic || f.GetCustomAttribute<SerializeField>() != null;
 	}
 
+	/// <summary>Whether some method of the game loads the field's value (ldfld or ldflda in its IL).</summary>
+	static bool Read(FieldInfo f)
+	{
+		if (readFields == null)
+		{
+			readFields = new HashSet<int>();
+			Dictionary<short, OpCode> codes = new Dictionary<short, OpCode>();
+			foreach (FieldInfo c in typeof(OpCodes).GetFields(BindingFlags.Public | BindingFlags.Static))
+			{
+				OpCode op = (OpCode)c.GetValue(null);
+				codes[op.Value] = op;
+			}
+			BindingFlags all = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+			foreach (Type t in game.GetTypes())
+			{
+				List<MethodBase> methods = new List<MethodBase>(t.GetMethods(all));
+				methods.AddRange(t.GetConstructors(all));
+				foreach (MethodBase m in methods)
+				{
+					byte[] il = m.GetMethodBody() == null ? new byte[0] : m.GetMethodBody().GetILAsByteArray();
+					for (int i = 0; i < il.Length;)
+					{
+						OpCode op = codes[il[i] == 0xFE ? unchecked((short)(0xFE00 | il[i + 1])) : il[i]];
+						i += op.Size;
+						if (op == OpCodes.Ldfld || op == OpCodes.Ldflda)
+						{
+							FieldInfo loaded = m.Module.ResolveField(BitConverter.ToInt32(il, i), t.IsGenericType ? t.GetGenericArguments() : null, null);
+							if (loaded.Module == game.ManifestModule)
+								readFields.Add(loaded.MetadataToken);
+						}
+						switch (op.OperandType)
+						{
+							case OperandType.InlineNone: break;
+							case OperandType.ShortInlineBrTarget: case OperandType.ShortInlineI: case OperandType.ShortInlineVar: i += 1; break;
+							case OperandType.InlineVar: i += 2; break;
+							case OperandType.InlineI8: case OperandType.InlineR: i += 8; break;
+							case OperandType.InlineSwitch: i += 4 + 4 * BitConverter.ToInt32(il, i); break;
+							default: i += 4; break;
+						}
+					}
+				}
+			}
+		}
+		return readFields.Contains(f.MetadataToken);
+	}
+
 	static void FillObject(object target, Type type, GameObject owner, Component component)
 	{
 		for (Type t = type; t != null && t.Assembly == game; t = t.BaseType)
 		{
 			foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 			{
-				if (!Serialized(f))
+				if (!Serialized(f) || !Read(f) || Alias(component, f.Name) == "")
 					continue;
 				object value = f.GetValue(target);
 				Type ft = f.FieldType;
@@ -175,7 +224,7 @@ public static class SceneFiller
 			if (ExtraComponents.TryGetValue(name, out extra))
 				foreach (Type x in extra)
 					AddIfMissing(go, x);
-			else if (name.IndexOf("Text", StringComparison.OrdinalIgnoreCase) >= 0 || name.StartsWith("AdsObject"))
+			else if (name.IndexOf("Text", StringComparison.OrdinalIgnoreCase) >= 0)
 				AddIfMissing(go, typeof(GUIText));
 			else if (name.IndexOf("Btn", StringComparison.OrdinalIgnoreCase) >= 0 || name.IndexOf("Button", StringComparison.OrdinalIgnoreCase) >= 0)
 				AddIfMissing(go, typeof(GUITexture));
@@ -190,13 +239,19 @@ public static class SceneFiller
 		return AddIfMissing(go, ft);
 	}
 
+	/// <summary>The item the screen table binds to a field of the screen component, "" for a field it leaves empty, else null.</summary>
+	static string Alias(Component component, string field)
+	{
+		Dictionary<string, string> alias;
+		if (component != null && Aliases.TryGetValue(component, out alias) && alias.ContainsKey(field))
+			return alias[field];
+		return null;
+	}
+
 	/// <summary>The descendant named after the field (or its bound item), else a new child of that name.</summary>
 	static GameObject Child(GameObject owner, string name, Component component)
 	{
-		Dictionary<string, string> alias;
-		string target = name;
-		if (component != null && Aliases.TryGetValue(component, out alias) && alias.ContainsKey(name))
-			target = alias[name];
+		string target = Alias(component, name) ?? name;
 		Transform found = FindDeep(owner.transform, target);
 		if (found != null)
 			return found.gameObject;

@@ -4,7 +4,8 @@ using System.Collections.Generic;
 /// <summary>
 /// The screens the scripts load by name: prefab name(s), the screen's class and the item names its
 /// click handler compares. An item token "Name=FieldA,FieldB" also binds those fields of the screen
-/// to the item; "~Name" makes the item a GUIToggleButton. Screen classes come from gaps.md §4.1.
+/// to the item, and "=FieldA,FieldB" leaves them empty on that screen; "~Name" makes the item a
+/// GUIToggleButton.
 /// </summary>
 public static class ScreenTable
 {
@@ -29,8 +30,8 @@ public static class ScreenTable
 		"CoinPurchase : CoinPurchaseGUIItemsManager : GetCoin1 GetCoin2 GetCoin3 GetCoin4 GetCoin5 GetCoin6 GetCoinAds RateAndReview FreeBG=_FreeBtn BackBG",
 		"CoinPurchaseforSystem : CoinPurchageForSystem : BackBG",
 		"ShopScreen_1 | ShopScreen : ShopScreenGUIItemsManager : BackBG FreeCoins=_FreeBtn SelectBall SelectEnvironment SelectAddups WatchVideoBtn BuyBtn AddCoin=Addcoin,_AddCoinBtn PlayBG=PlayButton",
-		"BallSelectionScreen : ShoScroll :",
-		"EnvionmentSelectionScreen : ShoScroll :",
+		"BallSelectionScreen : ShoScroll : =CoinUpgradeButton,TimeUpgradeButton,LifeUpgradeButton",
+		"EnvionmentSelectionScreen : ShoScroll : =CoinUpgradeButton,TimeUpgradeButton,LifeUpgradeButton",
 		"AddupsSelectionScreen : ShoScroll : CoinUpgrade=CoinUpgradeButton,UpGradeBtn1 TimeUpgrade=TimeUpgradeButton,UpgradeBtn2 LifeUpgrade=LifeUpgradeButton,UpGradeBtn3",
 		"StatsScreen : StatsScreenGUIItemsManager : BackBG",
 		"StatsPages : StatsShoScroll :",
@@ -53,7 +54,6 @@ public static class ScreenTable
 	/// <summary>Lengths of the component and object arrays the screens index (element i is named field+i).</summary>
 	public static readonly Dictionary<string, int> ArrayLengths = new Dictionary<string, int>
 	{
-		{ "AdsObject", 11 },
 		{ "PopupsTexture", 2 },
 		{ "_FundValues", 6 },
 		{ "UnlockBallButton", 4 }, { "UnlockEnvironmentButton", 4 }, { "UnlockEnvironmentText", 4 }, { "EnvironmentValue", 4 }, { "EnvironmentBGTexture", 4 }, { "EnvGoldBar", 4 },
@@ -87,7 +87,8 @@ public static class ScreenTable
 				if (toggle)
 					t = t.Substring(1);
 				string[] kv = t.Split('=');
-				e.Items.Add(kv[0]);
+				if (kv[0] != "")
+					e.Items.Add(kv[0]);
 				if (toggle)
 					e.Toggles.Add(kv[0]);
 				if (kv.Length > 1)

@@ -159,10 +159,8 @@ public class MenuTests
 	[Fact]
 	public void GameOverSuggestsALockedBallForVideosOrGold()
 	{
-		// The player owns the first ball, so the offer is a ball that takes several videos.
+		// A fresh save owns the first ball, so the offer is a ball that takes several videos.
 		GameHost host = TestGame.Start();
-		PlayerPrefs.SetInt("BallisAvailable0", 1);
-		PlayerPrefs.SetInt("BallisSelected0", 1);
 		host.Wait(9);
 		InGameCoinManager.instance.UpdateTotalCoinValue(5000);
 		PlayRoundToGameOver(host);

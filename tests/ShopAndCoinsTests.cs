@@ -31,24 +31,40 @@ public class ShopAndCoinsTests
 	public void StoreBuysAnArenaAndABallWithCoinsAndSendsTooFewCoinsToTheCoinScreen()
 	{
 		GameHost host = OpenStore();
+		// A fresh save owns the first arena and ball and has them selected: their pages offer nothing.
+		Assert.Equal("Selected", TestGame.Shown(host, "UnlockEnvironmentText0"));
+		Assert.Null(host.FindItem("BuyBtn"));
+		Assert.Equal("Unlocked", TestGame.Shown(host, "PostText"));
+		InGameCoinManager.instance.UpdateTotalCoinValue(500);
+		NextPage(host);
 		host.Click("BuyBtn");
 		host.Wait(1.5f);
-		Assert.Equal("Selected", TestGame.Shown(host, "UnlockEnvironmentText0"));
+		Assert.Equal("Selected", TestGame.Shown(host, "UnlockEnvironmentText1"));
 		Assert.Equal("500", TestGame.Shown(host, "TotalCoinText"));
 
 		host.Click("SelectBall");
 		host.Wait(1);
+		Assert.Contains("  items: ClassicBall, FireBall, IceBall, GoldBall", host.Show());
+		Assert.Equal("Selected", TestGame.Shown(host, "UnlockBallText0"));
+		Assert.Null(host.FindItem("BuyBtn"));
 		NextPage(host);
 		Assert.Equal("500", TestGame.Shown(host, "ItemPrice"));
 		host.Click("BuyBtn");
 		host.Wait(1.5f);
 		Assert.Equal("0", TestGame.Shown(host, "TotalCoinText"));
 		Assert.Equal("Selected", TestGame.Shown(host, "UnlockBallText1"));
+		Assert.Equal("Select", TestGame.Shown(host, "UnlockBallText0"));
 		Assert.Equal("Unlock", TestGame.Shown(host, "UnlockBallText2"));
 		Assert.Equal(1, Saved("BallisAvailable1"));
-		Assert.Equal(1, Saved("EnvironmentisSelected0"));
+		Assert.Equal(1, Saved("EnvironmentisSelected1"));
 		Assert.Equal(0, Saved("TotalAvailableCoin"));
+		// Paging back to the first ball leaves the ball just bought selected.
+		host.Swipe(100, 480, 500, 480);
+		host.Wait(0.5f);
+		Assert.Equal("Selected", TestGame.Shown(host, "UnlockBallText1"));
+		Assert.Equal(0, Saved("BallisSelected0"));
 
+		NextPage(host);
 		NextPage(host);
 		host.Click("BuyBtn");
 		host.Wait(1);
@@ -57,6 +73,24 @@ public class ShopAndCoinsTests
 		host.Wait(1);
 		Assert.Contains("ShopScreen_1(Clone)", TestGame.ScreenNames(host));
 		Assert.Equal(0, Saved("BallisAvailable2"));
+	}
+
+	[Fact]
+	public void EachTabOpensOnTheOfferOfItsFirstPage()
+	{
+		GameHost host = OpenStore();
+		host.Click("SelectBall");
+		host.Wait(1);
+		NextPage(host);
+		NextPage(host);
+		Assert.Equal("1000", TestGame.Shown(host, "ItemPrice"));
+		host.Click("SelectEnvironment");
+		host.Wait(1);
+		Assert.Null(TestGame.Shown(host, "ItemPrice"));
+		host.Click("SelectAddups");
+		host.Wait(1);
+		Assert.Equal("500", TestGame.Shown(host, "ItemPrice"));
+		Assert.Equal("Watch 10", TestGame.Shown(host, "AdsObject6"));
 	}
 
 	[Fact]
@@ -111,6 +145,27 @@ public class ShopAndCoinsTests
 			Assert.Equal(1, Saved(kind + "Upgrades"));
 		}
 		Assert.Equal("1000", TestGame.Shown(host, "ItemPrice"));
+		Assert.Equal("500", TestGame.Shown(host, "TotalCoinText"));
+
+		// Too few coins for the next level: the coin screen, then back to the same tab. Three more coin
+		// upgrades reach the top level, and the page offers nothing more.
+		host.Swipe(100, 480, 500, 480);
+		host.Swipe(100, 480, 500, 480);
+		host.Wait(0.5f);
+		host.Click("BuyBtn");
+		host.Wait(1);
+		Assert.Equal(new[] { "CoinPurchase(Clone)" }, TestGame.ScreenNames(host));
+		InGameCoinManager.instance.UpdateTotalCoinValue(6500);
+		host.Click("BackBG");
+		host.Wait(1.5f);
+		for (int i = 0; i < 3; i++)
+			host.Click("BuyBtn");
+		host.Wait(1.5f);
+		Assert.Equal(4, Saved("CoinUpgrades"));
+		Assert.Equal("0", TestGame.Shown(host, "TotalCoinText"));
+		Assert.Null(host.FindItem("BuyBtn"));
+		Assert.Null(TestGame.Shown(host, "ItemPrice"));
+		Assert.Equal("Upgraded", TestGame.Shown(host, "PostText"));
 	}
 
 	[Fact]

@@ -25,9 +25,21 @@ public class GameSaveManager : MonoBehaviour
 	/// </summary>
 	public bool IsInternetConnectionRequired;
 
+	/// <summary>
+	/// The first run owns the first ball and the first arena and has them selected, set once as
+	/// InGameCoinManager gives the first coins, before BallandEnvironmentManager reads the flags.
+	/// </summary>
 	void Awake()
 	{
 		instance = this;
+		if (PlayerPrefs.GetInt("onetimeaddballandarena") != 1)
+		{
+			PlayerPrefs.SetInt("BallisAvailable0", 1);
+			PlayerPrefs.SetInt("BallisSelected0", 1);
+			PlayerPrefs.SetInt("EnvironmentisAvailable0", 1);
+			PlayerPrefs.SetInt("EnvironmentisSelected0", 1);
+			PlayerPrefs.SetInt("onetimeaddballandarena", 1);
+		}
 	}
 
 	/// <summary>

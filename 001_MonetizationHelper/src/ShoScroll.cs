@@ -336,6 +336,7 @@ public class ShoScroll : ScrollAndPaging
             // index 2.
             TimeEnergyFill[currenttimeupgrade - 1].gameObject.SetActive(true);
             TimeUpgradeTextUpdate();
+            TotalCoinText.text = coinmanager.TotalCoinsInGame.ToString();
         }
     }
 
@@ -346,6 +347,7 @@ public class ShoScroll : ScrollAndPaging
             currentcoinupgrade = maingamemanager.CoinUpgrades.currentUpgrade;
             CoinEnergyFill[currentcoinupgrade - 1].gameObject.SetActive(true);
             CoinUpgradeTextUpdate();
+            TotalCoinText.text = coinmanager.TotalCoinsInGame.ToString();
         }
     }
 
@@ -357,6 +359,7 @@ public class ShoScroll : ScrollAndPaging
 
             LifeEnergyFill[currentlifeupgrade - 1].gameObject.SetActive(true);
             LifeUpgradeTextUpdate();
+            TotalCoinText.text = coinmanager.TotalCoinsInGame.ToString();
         }
     }
     #endregion

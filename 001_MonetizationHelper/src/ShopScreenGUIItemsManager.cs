@@ -112,6 +112,7 @@ public class ShopScreenGUIItemsManager : GUIItemsManager
 		{
 			PageNO		=	pPageCount;
 			ScreenName	=	pScreenName;
+			CheckStatus();
 		}
 	}
 

@@ -331,13 +331,17 @@ namespace UnityEngine
 			return Engine.AddComponent(this, componentType, true);
 		}
 
-		/// <summary>The first live, active object with this name, or null.</summary>
+		/// <summary>
+		/// The newest live, active object with this name, or null: while one screen leaves and the next
+		/// comes in, a name both use finds the screen just loaded.
+		/// </summary>
 		public static GameObject Find(string name)
 		{
+			GameObject found = null;
 			foreach (GameObject go in Engine.SceneObjects)
 				if (go.name == name && go.activeInHierarchy)
-					return go;
-			return null;
+					found = go;
+			return found;
 		}
 	}
 }
