@@ -17,6 +17,9 @@ public class GameHost
 
 	readonly HashSet<GameObject> seenScreens = new HashSet<GameObject>();
 
+	/// <summary>Between app pause and app resume: a phone gives a paused app no frames.</summary>
+	bool appPaused;
+
 	public bool Quit { get { return Engine.QuitRequested; } }
 
 	public static GameHost Start(string build, string prefsPath, int seed, string resourcesPath = null)
@@ -64,10 +67,10 @@ public class GameHost
 		throw new DirectoryNotFoundException("001_MonetizationHelper/Resources not found above " + AppContext.BaseDirectory);
 	}
 
-	/// <summary>One frame, then reports the screens that appeared.</summary>
+	/// <summary>One frame (none while the app is paused), then reports the screens that appeared.</summary>
 	public void Step()
 	{
-		if (Quit)
+		if (Quit || appPaused)
 			return;
 		Engine.Step();
 		foreach (GameObject go in Engine.SceneObjects)
@@ -146,6 +149,7 @@ public class GameHost
 	public void AppPause(bool paused)
 	{
 		Engine.SendApplicationPause(paused);
+		appPaused = paused;
 		Step();
 	}
 

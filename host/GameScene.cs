@@ -140,7 +140,10 @@ public static class GameScene
 		eq.AddComponent<AudioSource>();
 		eq.AddComponent<SpectrumAnalyzer>();
 		Equalizer equalizer = eq.AddComponent<Equalizer>();
-		equalizer._DefaultAudioClip = new List<AudioClip> { new AudioClip { name = "Track1" }, new AudioClip { name = "Track2" }, new AudioClip { name = "Track3" } };
+		// Placeholder tracks of silence, three minutes each at 44.1 kHz.
+		equalizer._DefaultAudioClip = new List<AudioClip>();
+		for (int i = 1; i <= 3; i++)
+			equalizer._DefaultAudioClip.Add(AudioClip.Create("Track" + i, 180 * 44100, 2, 44100, false));
 		equalizer._EqualizerBars = new EqualizerBar[6];
 		for (int i = 0; i < 6; i++)
 		{

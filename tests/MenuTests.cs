@@ -78,6 +78,7 @@ public class MenuTests
 		GameHost host = TestGame.AtMainMenu();
 		AudioSource music = GameSaveManager.instance.equilisier.GetComponent<AudioSource>();
 		Assert.True(music.isPlaying);
+		Assert.Equal("Track1", TestGame.Shown(host, "Equalizer clip"));
 		host.Click("MusicOff");
 		Assert.False(music.isPlaying);
 		Assert.Equal("MusicOff", PlayerPrefs.GetString("Music"));
@@ -89,6 +90,12 @@ public class MenuTests
 		host.Click("SFXOff");
 		Assert.True(SoundManager.instance.SoundOn);
 		Assert.True(SecondSoundManager.instance.SoundOn);
+		// The next track starts when the first one (three minutes) has ended.
+		host.Wait(165);
+		Assert.Equal("Track1", TestGame.Shown(host, "Equalizer clip"));
+		host.Wait(10);
+		Assert.Equal("Track2", TestGame.Shown(host, "Equalizer clip"));
+		Assert.True(music.isPlaying);
 	}
 
 	[Fact]
@@ -97,8 +104,10 @@ public class MenuTests
 		string prefs = TestGame.NewPrefs();
 		GameHost host = TestGame.AtMainMenu(prefs: prefs);
 		host.Click("MusicOff");
-		TestGame.AtMainMenu(prefs: prefs);
+		host = TestGame.AtMainMenu(prefs: prefs);
 		Assert.False(GameSaveManager.instance.equilisier.GetComponent<AudioSource>().isPlaying);
+		host.Wait(5);
+		Assert.Equal("Track1", TestGame.Shown(host, "Equalizer clip"));
 	}
 
 	[Fact]
@@ -267,6 +276,10 @@ public class MenuTests
 		GUITexture picture = pause.PlayPauseButton.GetComponent<GUITexture>();
 		host.AppPause(true);
 		Assert.NotEqual(pause.PlayTexture, picture.texture);
+		// A paused app gets no frames.
+		float pausedAt = Time.time;
+		host.Wait(3);
+		Assert.Equal(pausedAt, Time.time);
 		host.AppPause(false);
 		Assert.Equal(pause.PlayTexture, picture.texture);
 		Assert.Equal(pause.PlayTexture, pause.PlayPauseButton._texNormalState);
@@ -281,6 +294,9 @@ public class MenuTests
 		Assert.Null(host.FindItem("RemoveAds"));
 		Assert.NotNull(host.FindItem("SettingBtn"));
 		Assert.NotNull(host.FindItem("Achievement"));
+		host.Click("AddCoins");
+		host.Wait(1);
+		Assert.Null(TestGame.Shown(host, "RemoveAddsMessage"));
 	}
 
 	[Fact]

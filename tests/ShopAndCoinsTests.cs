@@ -242,6 +242,7 @@ public class ShopAndCoinsTests
 		GameHost host = TestGame.AtMainMenu();
 		host.Click("AddCoins");
 		host.Wait(1);
+		Assert.Equal("Any coin purchase removes ads", TestGame.Shown(host, "RemoveAddsMessage"));
 		host.Click("GetCoinAds");
 		host.Wait(0.5f);
 		Assert.Equal("+500", TestGame.Shown(host, "CoinValue"));
@@ -335,6 +336,8 @@ public class ShopAndCoinsTests
 		{
 			host.Click("LanguageBtn");
 			host.Wait(1);
+			// Only the buttons the screen's code uses take clicks.
+			Assert.Contains("  items: DefaultBtn, FrenchBtn, GermanBtn, ItalianBtn, PesianBtn, SpanishBtn, BackBG", host.Show());
 			host.Click(languages[i, 0]);
 			Assert.Equal(languages[i, 1], GameSaveManager.instance.GetLanguage());
 			host.Click("BackBG");

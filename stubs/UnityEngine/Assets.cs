@@ -92,10 +92,19 @@ namespace UnityEngine
 		public string text = "";
 	}
 
-	/// <summary>A sound; placeholders made by the start have length 0.</summary>
+	/// <summary>A sound with no samples: only its name and length; placeholders made with new have length 0.</summary>
 	public class AudioClip : Object
 	{
 		public float length { get; internal set; }
+
+		/// <summary>A clip of lengthSamples frames at frequency frames a second, holding silence.</summary>
+		public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream)
+		{
+			AudioClip clip = new AudioClip();
+			clip.name = name;
+			clip.length = (float)lengthSamples / frequency;
+			return clip;
+		}
 
 		public bool isReadyToPlay
 		{
@@ -113,22 +122,37 @@ namespace UnityEngine
 		BlackmanHarris
 	}
 
-	/// <summary>Plays nothing: Play sets isPlaying, Pause clears it.</summary>
+	/// <summary>
+	/// Plays nothing, but keeps time: Play starts the clip from its beginning, and the source plays
+	/// until the clip's length has passed (unless it loops), Pause stops it or another clip is set.
+	/// </summary>
 	public class AudioSource : Behaviour
 	{
-		public AudioClip clip;
 		public float volume = 1f;
 		public bool loop;
+		AudioClip m_Clip;
 		[NonSerialized] bool playing;
+		[NonSerialized] float startTime;
+
+		public AudioClip clip
+		{
+			get { return m_Clip; }
+			set
+			{
+				m_Clip = value;
+				playing = false;
+			}
+		}
 
 		public bool isPlaying
 		{
-			get { return playing; }
+			get { return playing && (loop || m_Clip == null || Time.time - startTime < m_Clip.length); }
 		}
 
 		public void Play()
 		{
 			playing = true;
+			startTime = Time.time;
 		}
 
 		public void Pause()
