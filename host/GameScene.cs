@@ -248,11 +248,8 @@ public static class GameScene
 		free.PopupScreenManager = popup;
 		free.GetFreeBallScreenManager = freeBall;
 		string[] events = { "FacebookShare", "TwitterShare", "WatchAVideo", "GooglePlusShare" };
-		// Only the video is available: a share has no request to run it (the get-more screen hides its
-		// share widgets in every build and marks a share unavailable once done), so a free offer lands
-		// on the video.
 		free.totalinternetsharingevents = Array.ConvertAll(events, n => new InternetSharingEvents
-			{ EventName = n, typesoffreeawards = (TypesOfFreeAwards)Enum.Parse(typeof(TypesOfFreeAwards), n), EventTexture = new Texture2D(), IsAvailable = n == "WatchAVideo" });
+			{ EventName = n, typesoffreeawards = (TypesOfFreeAwards)Enum.Parse(typeof(TypesOfFreeAwards), n), EventTexture = new Texture2D(), IsAvailable = true });
 
 		foreach (string name in new[] { "GetMoreTimesScreen", "GetMoreScreen" })
 			screens[name].GetComponent<GetMoreTimeGUIItemsManager>().getmoretimevalue = new[]

@@ -67,6 +67,10 @@ public class MenuTests
 		Assert.False(MainScreenGUIItemsManager.instance.IsMicScreen);
 		host.Click("SFXBtn");
 		Assert.Equal(effects._texSelectedState, effects.GetComponent<GUITexture>().texture);
+		// Only what the popup took is given back: the music selection, off in the menu, stays off.
+		host.Click("MusicSelection");
+		host.Wait(1);
+		Assert.Equal(new[] { "MainMenu_1(Clone)" }, TestGame.ScreenNames(host));
 		host.Click("CreditsButton");
 		host.Wait(1);
 		Assert.Equal(new[] { "CreditsPage(Clone)" }, TestGame.ScreenNames(host));
@@ -128,8 +132,10 @@ public class MenuTests
 		host.Wait(1);
 		Assert.Equal(new[] { "GameOverScreen(Clone)", "GetFreeBall(Clone)" }, TestGame.ScreenNames(host));
 
+		// A second tap while the video runs is not taken.
 		List<string> native = TestGame.Native(() =>
 		{
+			host.Click("FreeButton");
 			host.Click("FreeButton");
 			host.Wait(2);
 		});
@@ -280,11 +286,18 @@ public class MenuTests
 		float pausedAt = Time.time;
 		host.Wait(3);
 		Assert.Equal(pausedAt, Time.time);
-		host.AppPause(false);
+		// Back from the background over the pause screen, the app shows a full-screen ad.
+		Assert.Contains("[native] Show_FullScreen_Ads", TestGame.Native(() => host.AppPause(false)));
 		Assert.Equal(pause.PlayTexture, picture.texture);
 		Assert.Equal(pause.PlayTexture, pause.PlayPauseButton._texNormalState);
 		Assert.Equal(pause.PlayTexture, pause.PlayPauseButton._texSelectedState);
 		Assert.False(GameSaveManager.instance.spritesheet.enabled);
+
+		// During play it shows none.
+		host.Click("ResumeButtonBG");
+		host.Wait(1);
+		host.AppPause(true);
+		Assert.DoesNotContain("[native] Show_FullScreen_Ads", TestGame.Native(() => host.AppPause(false)));
 	}
 
 	[Fact]
@@ -357,7 +370,8 @@ public class MenuTests
 	{
 		GameHost host = TestGame.AtMainMenu();
 		string file = Path.Combine(Path.GetTempPath(), "flick-test-" + Path.GetRandomFileName() + ".png");
-		byte[] image = { 0x89, 0x50, 0x4E, 0x47, 1, 2, 3 };
+		// A PNG's signature and header: 300 x 20 pixels.
+		byte[] image = { 0x89, 0x50, 0x4E, 0x47, 0x0D, 0x0A, 0x1A, 0x0A, 0, 0, 0, 13, 0x49, 0x48, 0x44, 0x52, 0, 0, 1, 44, 0, 0, 0, 20 };
 		File.WriteAllBytes(file, image);
 		try
 		{
@@ -365,8 +379,8 @@ public class MenuTests
 			GUITexture picture = banner.AddComponent<GUITexture>();
 			banner.AddComponent<MonetizationHelper.ImageLoader>().LoadFromURL(new Uri(file).AbsoluteUri);
 			host.Step();
-			Texture2D loaded = Assert.IsType<Texture2D>(picture.texture);
-			Assert.Equal(image, (byte[])typeof(Texture2D).GetField("bytes", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(loaded));
+			Assert.Equal(300, picture.texture.width);
+			Assert.Equal(20, picture.texture.height);
 		}
 		finally
 		{

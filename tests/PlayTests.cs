@@ -314,19 +314,32 @@ public class PlayTests
 	}
 
 	[Fact]
-	public void TheFreeOfferRunsAVideoAndGivesTheTime()
+	public void TheFreeOfferRunsThePickedShareAndGivesTheTimeOnce()
 	{
+		// The start's seed picks the Twitter share.
+		string prefs = TestGame.NewPrefs();
 		List<string> printed = new List<string>();
-		GameHost host = Playing("TImeAttack", printed: printed);
+		GameHost host = Playing("TImeAttack", prefs, printed);
 		WaitFor(host, "GetMoreTimesScreen(Clone)", 64);
 		Assert.Equal("+10", TestGame.Shown(host, "Extra3Text"));
-		Assert.True(host.Click("GetNow3"));
-		host.Wait(1);
+		List<string> native = TestGame.Native(() =>
+		{
+			host.Click("GetNow3");
+			host.Wait(1);
+		});
 		Assert.Contains("[screen] ProcessingScreen(Clone)", printed);
+		Assert.Contains("[native] TwitterShare", native);
+		Assert.Contains("[native] GoogleAnalyticsEvent Social_GameShare_TwitterShare", native);
 		Assert.Equal("+10", TestGame.Shown(host, "TimeOrLifeText"));
 		Assert.Equal("500", TestGame.Shown(host, "TotalCoinText"));
 		WaitFor(host, "GameplayScreen(Clone)", 8);
 		Assert.InRange(int.Parse(TestGame.Shown(host, "TimerCount")), 8, 10);
+
+		// The share done is not offered again, in this run or the next.
+		Assert.False(FreeCoinsAwardManager.Instance.totalinternetsharingevents[1].IsAvailable);
+		TestGame.AtMainMenu(prefs: prefs);
+		Assert.False(FreeCoinsAwardManager.Instance.totalinternetsharingevents[1].IsAvailable);
+		Assert.True(FreeCoinsAwardManager.Instance.totalinternetsharingevents[0].IsAvailable);
 	}
 
 	[Fact]

@@ -267,6 +267,8 @@ public class ShopAndCoinsTests
 		host.Click("FreeCoins");
 		host.Wait(1);
 		Assert.Equal(new[] { "FreeCoinsScreen(Clone)" }, TestGame.ScreenNames(host));
+		// A second tap while the video runs is not taken.
+		host.Click("FreeCoins");
 		host.Click("FreeCoins");
 		host.Wait(1);
 		Assert.Equal("+500", TestGame.Shown(host, "CoinValue"));

@@ -59,11 +59,29 @@ public class ExternalInterfaceHandler : MonoBehaviour
 		get { return _BuildType; }
 	}
 
-	public eEXTERNAL_BackGround_FullAds ExternalBackGroundAds { get; set; }
+	/// <summary>
+	/// Activate in menus and pause, Deactivate in play: whether the app coming back from the
+	/// background shows a full-screen ad.
+	/// </summary>
+	public eEXTERNAL_BackGround_FullAds ExternalBackGroundAds
+	{
+		get { return mExternalBackGroundAds; }
+		set { mExternalBackGroundAds = value; }
+	}
+
+	private eEXTERNAL_BackGround_FullAds mExternalBackGroundAds = eEXTERNAL_BackGround_FullAds.Activate;
 
 	void Awake()
 	{
 		mInstance = this;
+	}
+
+	void OnApplicationPause(bool pPause)
+	{
+		if (!pPause && mExternalBackGroundAds == eEXTERNAL_BackGround_FullAds.Activate)
+		{
+			SendRequest(eEXTERNAL_REQ_TYPE.Show_FullScreen_Ads, string.Empty);
+		}
 	}
 
 	public void SendRequest(eEXTERNAL_REQ_TYPE pRequestType, string pData, ReceivedCallBack pCallBack = null)

@@ -39,6 +39,22 @@ public class FreeCoinsAwardManager : MonoBehaviour
 	}
 
 	/// <summary>
+	/// A share done on an earlier run stays unavailable: GetMoreTimeGUIItemsManager saves it under
+	/// "FBShare", "TwitterShare" or "GooglePlus".
+	/// </summary>
+	void Start()
+	{
+		string[] aShareKeys = { "FBShare", "TwitterShare", string.Empty, "GooglePlus" };
+		for (int i = 0; i < aShareKeys.Length; i++)
+		{
+			if (aShareKeys[i] != string.Empty && GameSaveManager.instance.UpdateIntDataInDevice(aShareKeys[i], 0, true) == 1)
+			{
+				totalinternetsharingevents[i].IsAvailable = false;
+			}
+		}
+	}
+
+	/// <summary>
 	/// Offers a random available award on a screen: its picture, the amount with its unit, and the
 	/// button that runs it, disabled when pDisableButton is true. With no award available the offer
 	/// is blanked and the button disabled.

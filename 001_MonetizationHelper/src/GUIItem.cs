@@ -36,7 +36,7 @@ public class GUIItem : MonoBehaviour
 	/// <summary>
 	/// The screen this item belongs to: the first GUIItemsManager met walking up the parents.
 	/// </summary>
-	internal GUIItemsManager FindManager()
+	public GUIItemsManager FindManager()
 	{
 		for (Transform parent = transform.parent; parent != null; parent = parent.parent)
 		{

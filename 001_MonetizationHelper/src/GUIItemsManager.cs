@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections;
+using System.Collections.Generic;
 
 /// <summary>
 /// Base of every screen. Init slides the items that carry a MenuItemEntryAnim to their _EndPos,
@@ -15,6 +16,8 @@ public class GUIItemsManager : MonoBehaviour
 
 	public eGUI_ITEMS_MANAGER_STATE meState;
 	public ScreenManager _screenManager;
+
+	private List<GUIItemButton> mDisabledButtons = new List<GUIItemButton>();
 
 	/// <summary>
 	/// Called first in every screen's Start: plays the entry animation.
@@ -38,22 +41,33 @@ public class GUIItemsManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Turns off every active button of this screen. Buttons of a screen opened below this one
-	/// (a popup on a ScreenManager inside it) belong to that screen and are left alone.
-	/// CheckButton(true) or ScreenManager.EnableInput turns them on again.
+	/// Turns off every active, enabled button of this screen and remembers them. Buttons of a screen
+	/// opened below this one (a popup on a ScreenManager inside it) belong to that screen and are
+	/// left alone. EnableAllButtons (or ScreenManager.EnableInput) turns the same buttons on again.
 	/// </summary>
 	public void DisableAllButtons()
 	{
-		SetButtonsEnabled(false);
-	}
-
-	internal void SetButtonsEnabled(bool pEnabled)
-	{
 		foreach (GUIItemButton button in GetComponentsInChildren<GUIItemButton>())
 		{
-			if (button.FindManager() == this)
-				button.enabled = pEnabled;
+			if (button.enabled && button.FindManager() == this)
+			{
+				button.enabled = false;
+				mDisabledButtons.Add(button);
+			}
 		}
+	}
+
+	/// <summary>
+	/// Gives back the buttons DisableAllButtons took; a button that was already off stays off.
+	/// </summary>
+	public void EnableAllButtons()
+	{
+		foreach (GUIItemButton button in mDisabledButtons)
+		{
+			if (button != null)
+				button.enabled = true;
+		}
+		mDisabledButtons.Clear();
 	}
 
 	public virtual void OnSelectedEvent(GUIItem item)
@@ -70,9 +84,7 @@ public class GUIItemsManager : MonoBehaviour
 
 	IEnumerator EntryAnimation()
 	{
-		MenuItemEntryAnim[] items = GetComponentsInChildren<MenuItemEntryAnim>();
-		// _EndPos is read every frame, as screens may move it after Init.
-		yield return Slide(items, i => items[i]._EndPos);
+		yield return Slide(GetComponentsInChildren<MenuItemEntryAnim>());
 		if (meState != eGUI_ITEMS_MANAGER_STATE.Entering)
 			yield break;
 		meState = eGUI_ITEMS_MANAGER_STATE.Settled;
@@ -81,16 +93,27 @@ public class GUIItemsManager : MonoBehaviour
 
 	IEnumerator ExitAnimation()
 	{
-		MenuItemExitAnim[] items = GetComponentsInChildren<MenuItemExitAnim>();
-		yield return Slide(items, i => items[i]._EndPos);
+		yield return Slide(GetComponentsInChildren<MenuItemExitAnim>());
 		OnExitAnimationCompleted();
 		Destroy(gameObject);
 	}
 
 	/// <summary>
-	/// Moves each item from where it stands to its end position over AnimTime.
+	/// The _EndPos of an item's MenuItemEntryAnim or MenuItemExitAnim.
 	/// </summary>
-	IEnumerator Slide(Component[] items, System.Func<int, Vector3> endPos)
+	static Vector3 EndPos(Component pItem)
+	{
+		MenuItemEntryAnim entry = pItem as MenuItemEntryAnim;
+		if (entry != null)
+			return entry._EndPos;
+		return ((MenuItemExitAnim)pItem)._EndPos;
+	}
+
+	/// <summary>
+	/// Moves each item from where it stands to its end position over AnimTime. The end position is
+	/// read every frame, as screens may move it after Init.
+	/// </summary>
+	IEnumerator Slide(Component[] items)
 	{
 		Vector3[] start = new Vector3[items.Length];
 		for (int i = 0; i < items.Length; i++)
@@ -106,7 +129,7 @@ public class GUIItemsManager : MonoBehaviour
 			for (int i = 0; i < items.Length; i++)
 			{
 				if (items[i] != null)
-					items[i].transform.localPosition = start[i] + (endPos(i) - start[i]) * fraction;
+					items[i].transform.localPosition = start[i] + (EndPos(items[i]) - start[i]) * fraction;
 			}
 		}
 	}

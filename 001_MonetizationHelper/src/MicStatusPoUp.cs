@@ -3,8 +3,8 @@ using UnityEngine;
 /// <summary>
 /// The settings popup the main menu opens from "SettingBtn" on its own popup ScreenManager, after
 /// locking its toggles and buttons and setting IsMicScreen. "BackBG", or Escape once the popup has
-/// settled, closes it; when it has gone the main menu gets its toggles and buttons back and
-/// IsMicScreen is cleared, so Escape quits from the menu again. Only this screen leaves: the
+/// settled, closes it; when it has gone the main menu gets back the toggles and buttons it took
+/// (a button that was off before stays off) and IsMicScreen is cleared, so Escape quits from the menu again. Only this screen leaves: the
 /// popup ScreenManager belongs to the main menu, which loads the popup on it again next time.
 /// </summary>
 public class MicStatusPoUp : GUIItemsManager
@@ -54,7 +54,7 @@ public class MicStatusPoUp : GUIItemsManager
 		if (mainScreen != null)
 		{
 			mainScreen.EnableToggle();
-			mainScreen.CheckButton(true);
+			mainScreen.EnableAllButtons();
 			mainScreen.IsMicScreen = false;
 		}
 	}

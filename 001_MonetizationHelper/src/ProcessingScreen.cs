@@ -5,12 +5,18 @@ using UnityEngine;
 /// screen under it decides what the award grants: the "GetFreeBall" popup a ball, the get-more
 /// screen time or lives, otherwise coins. Only the get-more screen offers a picked award
 /// (FreeCoinsAwardManager.typesoffreeawards); the ball and the coins are earned with a reward video.
-/// A video is requested with Show_Video_Ads. A share has no request of its own in
-/// eEXTERNAL_REQ_TYPE, so it cannot be run here and grants nothing. On "true" the waiting screen's
-/// success method runs; either way the popup then closes.
+/// A video is requested with Show_Video_Ads, a share with the request named after it. The screen
+/// under the popup takes no clicks meanwhile. On "true" the waiting screen's success method runs;
+/// either way the popup then closes.
 /// </summary>
 public class ProcessingScreen : GUIItemsManager
 {
+	/// <summary>
+	/// The screen under the popup, other than the get-more screen (which is held through its own
+	/// methods); its buttons are off until the award has finished.
+	/// </summary>
+	private GUIItemsManager mWaitingScreen;
+
 	/// <summary>
 	/// Coins granted for a free-coins video: the amount the scripts grant for every coin video
 	/// (CoinPurchaseGUIItemsManager.GetMoreVideoCoinsValue, MainScreenGUIItemsManager.FreeCoinVideoValue).
@@ -27,6 +33,26 @@ public class ProcessingScreen : GUIItemsManager
 			GetMoreTimeGUIItemsManager.instance.OnPause();
 			GetMoreTimeGUIItemsManager.instance.CheckButton(false);
 		}
+		else if (GetFreeBall.instance != null)
+		{
+			mWaitingScreen = GetFreeBall.instance;
+		}
+		else if (FreeCoinsScreen.instance != null)
+		{
+			mWaitingScreen = FreeCoinsScreen.instance;
+		}
+		else if (CoinPurchaseGUIItemsManager.instance != null)
+		{
+			mWaitingScreen = CoinPurchaseGUIItemsManager.instance;
+		}
+		else
+		{
+			mWaitingScreen = ShopScreenGUIItemsManager.instance;
+		}
+		if (mWaitingScreen != null)
+		{
+			mWaitingScreen.DisableAllButtons();
+		}
 	}
 
 	public override void OnSelectedEvent(GUIItem item)
@@ -41,14 +67,20 @@ public class ProcessingScreen : GUIItemsManager
 			aAward = FreeCoinsAwardManager.Instance.typesoffreeawards;
 		}
 
-		if (aAward == TypesOfFreeAwards.WatchAVideo)
+		switch (aAward)
 		{
-			ExternalInterfaceHandler.Instance.SendRequest(eEXTERNAL_REQ_TYPE.Show_Video_Ads, string.Empty, AwardCallBack);
-		}
-		else
-		{
-			Debug.Log(aAward + " has no request in eEXTERNAL_REQ_TYPE");
-			Finish(false);
+			case TypesOfFreeAwards.FacebookShare:
+				ExternalInterfaceHandler.Instance.SendRequest(eEXTERNAL_REQ_TYPE.FacebookShare, string.Empty, AwardCallBack);
+				break;
+			case TypesOfFreeAwards.TwitterShare:
+				ExternalInterfaceHandler.Instance.SendRequest(eEXTERNAL_REQ_TYPE.TwitterShare, string.Empty, AwardCallBack);
+				break;
+			case TypesOfFreeAwards.GooglePlusShare:
+				ExternalInterfaceHandler.Instance.SendRequest(eEXTERNAL_REQ_TYPE.GooglePlusShare, string.Empty, AwardCallBack);
+				break;
+			default:
+				ExternalInterfaceHandler.Instance.SendRequest(eEXTERNAL_REQ_TYPE.Show_Video_Ads, string.Empty, AwardCallBack);
+				break;
 		}
 	}
 
@@ -59,6 +91,10 @@ public class ProcessingScreen : GUIItemsManager
 
 	void Finish(bool pSucceeded)
 	{
+		if (mWaitingScreen != null)
+		{
+			mWaitingScreen.EnableAllButtons();
+		}
 		if (GetFreeBall.instance != null)
 		{
 			if (pSucceeded)

@@ -81,13 +81,13 @@ public class ScreenManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Turns the current screen's buttons back on.
+	/// Gives the current screen back the buttons its DisableAllButtons turned off.
 	/// </summary>
 	public void EnableInput()
 	{
 		if (_CurrentScreen != null)
 		{
-			_CurrentScreen.SetButtonsEnabled(true);
+			_CurrentScreen.EnableAllButtons();
 		}
 	}
 

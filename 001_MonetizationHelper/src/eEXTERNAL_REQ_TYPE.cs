@@ -22,5 +22,8 @@ public enum eEXTERNAL_REQ_TYPE
 	GetInAppData,
 	StopLoadingScreen,
 	RateApplication,
-	MoreGames
+	MoreGames,
+	FacebookShare,
+	TwitterShare,
+	GooglePlusShare
 }

@@ -20,6 +20,9 @@ namespace NativeBridge
 			switch (request)
 			{
 				case "Show_Video_Ads":
+				case "FacebookShare":
+				case "TwitterShare":
+				case "GooglePlusShare":
 					return "true";
 				case "InAppConsumable":
 					return PurchasesPaid ? "true" : "false";

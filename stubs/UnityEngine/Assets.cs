@@ -6,12 +6,61 @@ namespace UnityEngine
 {
 	public class Texture : Object
 	{
+		public virtual int width
+		{
+			get { return 0; }
+		}
+
+		public virtual int height
+		{
+			get { return 0; }
+		}
 	}
 
-	/// <summary>A texture; one made by WWW holds the downloaded bytes.</summary>
+	/// <summary>
+	/// A texture; one made by WWW holds the downloaded bytes and takes its size from a PNG or JPEG
+	/// header. As in Unity, bytes that are no such image make an 8 x 8 placeholder picture.
+	/// </summary>
 	public class Texture2D : Texture
 	{
 		internal byte[] bytes;
+
+		public override int width
+		{
+			get { return Size()[0]; }
+		}
+
+		public override int height
+		{
+			get { return Size()[1]; }
+		}
+
+		int[] Size()
+		{
+			byte[] b = bytes ?? new byte[0];
+			// PNG: the signature, then the IHDR chunk with width and height as big-endian ints.
+			if (b.Length >= 24 && b[0] == 0x89 && b[1] == 'P' && b[2] == 'N' && b[3] == 'G')
+				return new[] { Int(b, 16, 4), Int(b, 20, 4) };
+			// JPEG: the markers after SOI up to a start-of-frame, which holds height then width.
+			if (b.Length >= 4 && b[0] == 0xFF && b[1] == 0xD8)
+			{
+				for (int i = 2; i + 9 < b.Length && b[i] == 0xFF; i += 2 + Int(b, i + 2, 2))
+				{
+					byte marker = b[i + 1];
+					if (marker >= 0xC0 && marker <= 0xCF && marker != 0xC4 && marker != 0xC8 && marker != 0xCC)
+						return new[] { Int(b, i + 7, 2), Int(b, i + 5, 2) };
+				}
+			}
+			return new[] { 8, 8 };
+		}
+
+		static int Int(byte[] b, int at, int count)
+		{
+			int value = 0;
+			for (int i = 0; i < count; i++)
+				value = (value << 8) | b[at + i];
+			return value;
+		}
 	}
 
 	/// <summary>Holds its main texture, texture offsets and colours by property name.</summary>
