@@ -100,6 +100,14 @@ public class MenuTests
 		host.Wait(10);
 		Assert.Equal("Track2", TestGame.Shown(host, "Equalizer clip"));
 		Assert.True(music.isPlaying);
+
+		// The equaliser's sprite sheet (4 x 4 tiles) shows whole tiles: frame 9 is column 1, row 2.
+		Animation sheet = GameSaveManager.instance.spritesheet;
+		while (sheet.mainIndex % 4 == 0)
+			host.Wait(0.1f);
+		Vector2 offset = sheet.GetComponent<Renderer>().material.GetTextureOffset("_MainTex");
+		Assert.Equal(sheet.mainIndex % 4 * 0.25f, offset.x, 3);
+		Assert.Equal(0.75f - sheet.mainIndex / 4 * 0.25f, offset.y, 3);
 	}
 
 	[Fact]

@@ -238,6 +238,12 @@ public class PlayTests
 		WaitFor(host, "GameplayScreen(Clone)", 6);
 		Assert.Single(printed, "[screen] CountDown3(Clone)");
 		Assert.Equal(3, Balls(host).Count);
+
+		// The restart gives the ring back its full size, so the stage cleared after it shrinks it one step.
+		while (int.Parse(TestGame.Shown(host, "ScoreCount")) < 20 && int.Parse(TestGame.Shown(host, "TimerCount")) > 2)
+			Throw(host, 250, 1.5f);
+		WaitFor(host, "ChallengeModeDetails(Clone)", 40);
+		Assert.Equal(1.45f, ScoreManager.instance.BasketRing.transform.localScale.x, 3);
 	}
 
 	[Fact]
@@ -291,10 +297,13 @@ public class PlayTests
 		Assert.True(host.Click("RetryButtonBG"));
 		WaitFor(host, "Are You Sure(Clone)", 2);
 		printed.Clear();
+		int gameOvers = 0;
+		EventManager.OnGameOver += delegate { gameOvers++; };
 		Assert.True(host.Click("Yes"));
 		WaitFor(host, "GameplayScreen(Clone)", 8);
 		Assert.InRange(int.Parse(TestGame.Shown(host, "TimerCount")), 57, 60);
-		// The countdown loaded twice in one frame starts once: one set of balls.
+		// The restart ends the round once and starts one countdown: one set of balls.
+		Assert.Equal(1, gameOvers);
 		Assert.Single(printed, "[screen] CountDown3(Clone)");
 		Assert.Equal(3, Balls(host).Count);
 		// Each basket counts once in the stats, however often the player paused.
@@ -358,5 +367,19 @@ public class PlayTests
 		Throw(host, 250);
 		Assert.Equal("24", TestGame.Shown(host, "ScoreCount"));
 		Assert.Contains("[screen] Popups(Clone)", printed);
+	}
+
+	[Fact]
+	public void TwoBasketsScoredTogetherEachAddTheAmountTheyShow()
+	{
+		GameHost host = Playing("TImeAttack");
+		RestingBall(host);
+		List<Vector2> balls = Balls(host);
+		balls.Sort((a, b) => a.x.CompareTo(b.x));
+		// A direct shot from the right (+3) and a board shot from the middle (+1), flicked together.
+		host.Swipe(balls[2].x, balls[2].y, balls[2].x - 87f, balls[2].y + 234f);
+		host.Swipe(balls[1].x, balls[1].y, balls[1].x + 2f, balls[1].y + 400f);
+		host.Wait(3);
+		Assert.Equal("4", TestGame.Shown(host, "ScoreCount"));
 	}
 }

@@ -30,7 +30,8 @@ public class ShopAndCoinsTests
 	[Fact]
 	public void StoreBuysAnArenaAndABallWithCoinsAndSendsTooFewCoinsToTheCoinScreen()
 	{
-		GameHost host = OpenStore();
+		string prefs = TestGame.NewPrefs();
+		GameHost host = OpenStore(prefs);
 		// A fresh save owns the first arena and ball and has them selected: their pages offer nothing.
 		Assert.Equal("Selected", TestGame.Shown(host, "UnlockEnvironmentText0"));
 		Assert.Null(host.FindItem("BuyBtn"));
@@ -73,6 +74,11 @@ public class ShopAndCoinsTests
 		host.Wait(1);
 		Assert.Contains("ShopScreen_1(Clone)", TestGame.ScreenNames(host));
 		Assert.Equal(0, Saved("BallisAvailable2"));
+
+		// The next start dresses the court in the arena bought, on all seven of its materials.
+		TestGame.AtMainMenu(prefs: prefs);
+		BallandEnvironmentManager bem = BallandEnvironmentManager.instance;
+		Assert.Same(bem.TotalEnvironments[1].EnvironmentTexture1, bem.EnvironmentMaterial7.mainTexture);
 	}
 
 	[Fact]
@@ -141,7 +147,7 @@ public class ShopAndCoinsTests
 		foreach (string kind in new[] { "Coin", "Time", "Life" })
 		{
 			Assert.Equal("Upgrade for 1000", TestGame.Shown(host, kind + "UpgradeValue"));
-			Assert.Equal("Bonus(LV1 + 20% Coin)", TestGame.Shown(host, kind + "UpgradeDetail"));
+			Assert.Equal("Bonus(LV1 + 20% " + kind + ")", TestGame.Shown(host, kind + "UpgradeDetail"));
 			Assert.Equal(1, Saved(kind + "Upgrades"));
 		}
 		Assert.Equal("1000", TestGame.Shown(host, "ItemPrice"));

@@ -23,7 +23,7 @@ public class Animation : MonoBehaviour
   
         Vector2 size = new Vector2(1.0f / uvAnimationTileX, 1.0f / uvAnimationTileY);       
         float uIndex = index % uvAnimationTileX;
-        float vIndex = index / uvAnimationTileX;        
+        float vIndex = (int)(index / uvAnimationTileX);        
         Vector2 offset = new Vector2(uIndex * size.x, 1.0f - size.y - vIndex * size.y);
   
         GetComponent<Renderer>().material.SetTextureOffset("_MainTex", offset);	

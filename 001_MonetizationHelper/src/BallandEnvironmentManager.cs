@@ -127,7 +127,7 @@ public class BallandEnvironmentManager : MonoBehaviour
 												TotalBallsinGame[i].isSelected = false;										
 												if(temptext!=null)
 												{
-														temptext[index].fontSize = 54;
+														temptext[i].fontSize = 54;
 														temptext[i].text = LanguageManager.Instance.GetTextValue("Select");
 														temptext[i].color = Color.white;
 												}
@@ -588,6 +588,7 @@ public class BallandEnvironmentManager : MonoBehaviour
 								EnvironmentMaterial4.mainTexture = TotalEnvironments[i].EnvironmentTexture1;
 								EnvironmentMaterial5.mainTexture = TotalEnvironments[i].EnvironmentTexture2;
 								EnvironmentMaterial6.mainTexture = TotalEnvironments[i].EnvironmentTexture1;
+								EnvironmentMaterial7.mainTexture = TotalEnvironments[i].EnvironmentTexture1;
 						
 								Color ambientTemp = Textmeshesmaterial.GetColor("_Color");
 								ambientTemp = TotalEnvironments[i].textcolor;
@@ -633,6 +634,7 @@ public class BallandEnvironmentManager : MonoBehaviour
 								EnvironmentMaterial4.mainTexture = Env.EnvironmentTexture1;
 								EnvironmentMaterial5.mainTexture = Env.EnvironmentTexture2;
 								EnvironmentMaterial6.mainTexture = Env.EnvironmentTexture1;
+								EnvironmentMaterial7.mainTexture = Env.EnvironmentTexture1;
 				
 								Color ambientTemp = Textmeshesmaterial.GetColor("_Color");
 								ambientTemp = Env.textcolor;

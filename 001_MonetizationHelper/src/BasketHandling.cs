@@ -24,6 +24,13 @@ public class BasketHandling : MonoBehaviour {
 		EventManager.OnGameOver += OnGameOver;
 	}
 	
+	void OnDestroy(){
+		EventManager.OnGameStart -= OnGameStart;
+		EventManager.OnGameOver -= OnGameOver;
+		EventManager.OnPause -= OnPause;
+		EventManager.OnResume -= OnResume;
+	}
+	
 	void Start () {
 		
 		// startposition is a local x, while the turn bounds in MoveBasket are world x.
@@ -79,8 +86,6 @@ public class BasketHandling : MonoBehaviour {
 		transform.localPosition = thisrigidbodypos;
 		
 		currentspeed = 0f;
-		
-		EventManager.OnGameOver -= OnGameOver;
 	}
 	
 	// Call This when need to reset the Bakset position the the default.

@@ -25,7 +25,7 @@ public class CheckPointGUIItemsManager : GUIItemsManager
 
     private InGameCoinManager coinmanager;
 
-    private float startTime;
+    private float startTime = Mathf.Infinity;
 
     private bool isChange;
 

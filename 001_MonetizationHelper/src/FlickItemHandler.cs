@@ -316,5 +316,6 @@ public class FlickItemHandler : MonoBehaviour
         EventManager.OnGameStart -= OnGameStart;
         EventManager.OnPause -= OnPause;
         EventManager.OnResume -= OnResume;
+        EventManager.OnGameOver -= OnGameOver;
     }
 }

@@ -25,6 +25,14 @@ public class FlickItemProvider : MonoBehaviour
         EventManager.OnGameOver += OnGameOver;
     }
 
+    void OnDestroy()
+    {
+        EventManager.OnGameStart -= OnGameStart;
+        EventManager.OnPause -= OnPause;
+        EventManager.OnResume -= OnResume;
+        EventManager.OnGameOver -= OnGameOver;
+    }
+
     void Start()
     {
         MainGameManager.instance.ArcadeFlickProvider.Add(this.gameObject);

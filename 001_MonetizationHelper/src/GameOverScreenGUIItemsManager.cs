@@ -57,7 +57,7 @@ public class  GameOverScreenGUIItemsManager : GUIItemsManager
 	Vector3 headertextpositionwithAdd = new Vector3 (0.5f,0.865f,0.3f);
 	Vector3 headerbgpositionwithoutAdd = new Vector3 (0.5f,0.94f,0.1f);
 	Vector3 headertextpositionwithoutAdd = new Vector3 (0.5f,0.945f,0.3f);
-	float startTime;
+	float startTime = Mathf.Infinity;
 	bool isChange;
 	bool isTrigger;
 	public GUIItemButton PlayVideoButton;

@@ -53,6 +53,14 @@ public class InputManagers : MonoBehaviour
 		enabled = true;
 	}
 	
+	void OnDestroy ()
+	{
+		EventManager.OnGameStart -= OnGameStart;
+		EventManager.OnGameOver -= OnGameOver;
+		EventManager.OnPause -= OnPause;
+		EventManager.OnResume -= OnResume;
+	}
+	
 	void Start ()
 	{
 		switch (Application.platform) {
@@ -457,6 +465,8 @@ public class InputManagers : MonoBehaviour
 								Storedball.layer = LayerMask.NameToLayer ("SelectedBall");
 								
 								activateControl = false;
+								Storedball.GetComponent<FlickItemHandler>().checkhittimes = true;
+								maingamemanager.CurrentBallsInGamePlay.Remove(Storedball);
 								Storedball = null;
 								
 							}

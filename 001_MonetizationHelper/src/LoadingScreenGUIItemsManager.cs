@@ -19,7 +19,7 @@ public class LoadingScreenGUIItemsManager : GUIItemsManager
 	{		
 		Init ();
 		isTriger = true;
-		startTime = Time.time;
+		startTime = Time.realtimeSinceStartup;
 	}
 	
 	public void OnSubScreenSelectedEvent(GUIItem item)

@@ -168,6 +168,13 @@ public class MainGameManager : MonoBehaviour
 		CurrentGameMode = "Home";
 	}
 	
+	void OnDestroy ()
+	{
+		EventManager.OnGameStart -= OnGameStart;
+		EventManager.OnGameOver -= OnGameOver;
+		EventManager.OnPause -= OnPause;
+		EventManager.OnResume -= OnResume;
+	}
 	
 	/// <summary>
 	/// Starts this instance and find all the class classes of other managers 

@@ -42,6 +42,8 @@ public class PartcleObJectDestroy : MonoBehaviour
     public GameObject multiplierobj;
     public GameObject TimeLifeLeft;
     float tempSize;
+    // The amount shown, added when the text fades.
+    int shownscore;
   // Use this for initialization
   void Start ()
   {
@@ -76,8 +78,7 @@ public class PartcleObJectDestroy : MonoBehaviour
           return;
         }
 
-        // The shown text is fixed here, but the amount added in Update is read again from
-        // GeneratedScore when the fade ends.
+        shownscore = scoremanager.GeneratedScore;
         scoringobject.text = "+" + scoremanager.GeneratedScore;
         targetPosition = new Vector3
           (particlemanager.ScoreCountPosition.x, particlemanager.ScoreCountPosition.y, 0);
@@ -98,6 +99,7 @@ public class PartcleObJectDestroy : MonoBehaviour
           return;
         }
 
+        shownscore = scoremanager.Generatedcount;
         scoringobject.text = "+" + scoremanager.Generatedcount;
         // The combo text flies to the time counter and adds Generatedcount to timemanaging.count
         // when it fades.
@@ -194,13 +196,13 @@ public class PartcleObJectDestroy : MonoBehaviour
                         switch (maingamemanager.RunningMode)
                         {
                             case GameMode.Arcade:
-                                maingamemanager.TimeAttackScore = scoremanager.GeneratedScore + maingamemanager.TimeAttackScore;
+                                maingamemanager.TimeAttackScore = shownscore + maingamemanager.TimeAttackScore;
                                 break;
                             case GameMode.Challenges:
-                                maingamemanager.ChallengeModeScore = scoremanager.GeneratedScore + maingamemanager.ChallengeModeScore;
+                                maingamemanager.ChallengeModeScore = shownscore + maingamemanager.ChallengeModeScore;
                                 break;
                             case GameMode.SuddenDeath:
-                                maingamemanager.SuddenDeathScore = scoremanager.GeneratedScore + maingamemanager.SuddenDeathScore;
+                                maingamemanager.SuddenDeathScore = shownscore + maingamemanager.SuddenDeathScore;
                                 break;
                         }
 
@@ -223,7 +225,7 @@ public class PartcleObJectDestroy : MonoBehaviour
                 
                     if (scoringobject.color.a < 0.2f)
                     {
-                        timemanaging.count = timemanaging.count + scoremanager.Generatedcount;
+                        timemanaging.count = timemanaging.count + shownscore;
                         Destroy(gameObject);
                     }
                 }

@@ -25,6 +25,8 @@ public class PartcleObJectsDestroy : MonoBehaviour
   ParticleManager particlemanager;
   TimeManaging timemanaging;
   float tempSize;
+  // The amount shown, added when the text fades.
+  int shownscore;
 
   
   // Use this for initialization
@@ -53,6 +55,7 @@ public class PartcleObJectsDestroy : MonoBehaviour
         return;
       }
 
+      shownscore = scoremanager.GeneratedScore;
       scoringobject.text = "+" + scoremanager.GeneratedScore;
       targetPosition = new Vector3
         (particlemanager.ScoreCountPosition.x, particlemanager.ScoreCountPosition.y, 0);
@@ -68,6 +71,7 @@ public class PartcleObJectsDestroy : MonoBehaviour
         return;
       }
 
+      shownscore = scoremanager.Generatedcount;
       scoringobject.text = "+" + scoremanager.Generatedcount;
       targetPosition = new Vector3
         (particlemanager.TimeCountPosition.x, particlemanager.TimeCountPosition.y, 0);
@@ -154,13 +158,13 @@ public class PartcleObJectsDestroy : MonoBehaviour
           switch (maingamemanager.RunningMode)
           {
             case GameMode.Arcade:
-              maingamemanager.TimeAttackScore = scoremanager.GeneratedScore + maingamemanager.TimeAttackScore;
+              maingamemanager.TimeAttackScore = shownscore + maingamemanager.TimeAttackScore;
               break;
             case GameMode.Challenges:
-              maingamemanager.ChallengeModeScore = scoremanager.GeneratedScore + maingamemanager.ChallengeModeScore;
+              maingamemanager.ChallengeModeScore = shownscore + maingamemanager.ChallengeModeScore;
               break;
             case GameMode.SuddenDeath:
-              maingamemanager.SuddenDeathScore = scoremanager.GeneratedScore + maingamemanager.SuddenDeathScore;
+              maingamemanager.SuddenDeathScore = shownscore + maingamemanager.SuddenDeathScore;
               break;
           }
 
@@ -197,7 +201,7 @@ public class PartcleObJectsDestroy : MonoBehaviour
         if (scoringobject.color.a < 0.2f)
         {
           // The combo count goes into timemanaging.count, not into a score.
-          timemanaging.count = timemanaging.count + scoremanager.Generatedcount;
+          timemanaging.count = timemanaging.count + shownscore;
           Destroy(gameObject);
         }
       }

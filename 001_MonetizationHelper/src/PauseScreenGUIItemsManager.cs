@@ -28,7 +28,7 @@ public class PauseScreenGUIItemsManager : GUIItemsManager
     private Vector3 headertextpositionwithAdd = new Vector3(0.5f, 0.865f, 0.3f);
     private Vector3 headerbgpositionwithoutAdd = new Vector3(0.5f, 0.94f, 0.1f);
     private Vector3 headertextpositionwithoutAdd = new Vector3(0.5f, 0.945f, 0.3f);
-    float startTime;
+    float startTime = Mathf.Infinity;
     bool isChange;
     bool isTrigger;
     Vector3 startScale = new Vector3(0.6355685f, 0.09008746f, 1f);
@@ -339,9 +339,6 @@ public class PauseScreenGUIItemsManager : GUIItemsManager
             {
                 case GameMode.Arcade:
 
-                    _screenManager.LoadScreen("CountDown3");
-                    maingamemanager.isFromStarting = true;
-                    EventManager.OnGameOverTrigger();
                     if (!maingamemanager.IsCashPlay)
                     {
                         maingamemanager.TimeAttackTotalTimesPlayed++;
@@ -351,9 +348,6 @@ public class PauseScreenGUIItemsManager : GUIItemsManager
                 case GameMode.SuddenDeath:
                     maingamemanager.SuddenDeathTotalTimesPlayed++;
                     gamesavemanager.UpdateIntDataInDevice("SuddenDeathTotalTimesPlayed", maingamemanager.SuddenDeathTotalTimesPlayed, false);
-                    _screenManager.LoadScreen("CountDown3");
-                    maingamemanager.isFromStarting = true;
-                    EventManager.OnGameOverTrigger();
                     break;
                 case GameMode.Challenges:
                     maingamemanager.BasketSinked = 0;

@@ -45,6 +45,13 @@ public class ScoreManager : MonoBehaviour {
 		EventManager.OnGameStart += OnGameStart;
 		EventManager.OnGameOver += OnGameOver;
 	}
+	
+	void OnDestroy(){
+		EventManager.OnGameStart -= OnGameStart;
+		EventManager.OnGameOver -= OnGameOver;
+		EventManager.OnPause -= OnPause;
+		EventManager.OnResume -= OnResume;
+	}
 		
 	void  Start (){
 		maingamemanager	= MainGameManager.instance;
@@ -232,6 +239,7 @@ public class ScoreManager : MonoBehaviour {
 		
 		CheckPointIndex = 0;
 		checkpointvalue = 4;
+		mfRingScale = 1.55f;
 		
 		// This must run after the zeroing so that the first target comes out as 20, and before the
 		// save so the save holds it.
@@ -308,7 +316,6 @@ public class ScoreManager : MonoBehaviour {
 	{	
 		enabled = false;
 		// OnGameStart stays subscribed, so the next round enables this component again.
-		EventManager.OnGameOver -= OnGameOver;
 	}	
 	
 	public void UpdateAchievementList(int ach_id)

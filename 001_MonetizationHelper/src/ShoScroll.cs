@@ -210,7 +210,7 @@ public class ShoScroll : ScrollAndPaging
         if (currenttimeupgrade < maingamemanager.TimeUpgrades.totalUpgrade.Length)
         {
             TimeUpgradeValue.text = SmartLocalization.LanguageManager.Instance.GetTextValue("UpGrade_For_Text") + " " + maingamemanager.TimeUpgrades.totalUpgrade[currenttimeupgrade].UpgradeCost;
-            TimeUpgradeDetail.text = "Bonus(LV1 + " + maingamemanager.TimeUpgrades.totalUpgrade[currenttimeupgrade].UpgradePercentage + "% Coin)";
+            TimeUpgradeDetail.text = "Bonus(LV1 + " + maingamemanager.TimeUpgrades.totalUpgrade[currenttimeupgrade].UpgradePercentage + "% Time)";
         }
         else
         {
@@ -220,7 +220,7 @@ public class ShoScroll : ScrollAndPaging
             // This follows the same max-level rule as coins, but applies only on page 2.
             if (_CurPage == 2)
             {
-                TimeUpgradeDetail.text = "Bonus(LV1 + " + maingamemanager.TimeUpgrades.totalUpgrade[currenttimeupgrade - 1].UpgradePercentage + "% Coin)";
+                TimeUpgradeDetail.text = "Bonus(LV1 + " + maingamemanager.TimeUpgrades.totalUpgrade[currenttimeupgrade - 1].UpgradePercentage + "% Time)";
             }
         }
     }
@@ -233,7 +233,7 @@ public class ShoScroll : ScrollAndPaging
         if (currentlifeupgrade < maingamemanager.LifeUpgrades.totalUpgrade.Length)
         {
             LifeUpgradeValue.text = SmartLocalization.LanguageManager.Instance.GetTextValue("UpGrade_For_Text") + " " + maingamemanager.LifeUpgrades.totalUpgrade[currentlifeupgrade].UpgradeCost;
-            LifeUpgradeDetail.text = "Bonus(LV1 + " + maingamemanager.LifeUpgrades.totalUpgrade[currentlifeupgrade].UpgradePercentage + "% Coin)";
+            LifeUpgradeDetail.text = "Bonus(LV1 + " + maingamemanager.LifeUpgrades.totalUpgrade[currentlifeupgrade].UpgradePercentage + "% Life)";
         }
         else
         {
@@ -243,7 +243,7 @@ public class ShoScroll : ScrollAndPaging
             // This follows the same max-level rule as coins, but applies only on page 3.
             if (_CurPage == 3)
             {
-                LifeUpgradeDetail.text = "Bonus(LV1 + " + maingamemanager.LifeUpgrades.totalUpgrade[currentlifeupgrade - 1].UpgradePercentage + "% Coin)";
+                LifeUpgradeDetail.text = "Bonus(LV1 + " + maingamemanager.LifeUpgrades.totalUpgrade[currentlifeupgrade - 1].UpgradePercentage + "% Life)";
             }
         }
     }

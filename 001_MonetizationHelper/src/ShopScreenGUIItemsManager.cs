@@ -791,9 +791,11 @@ public class ShopScreenGUIItemsManager : GUIItemsManager
 				switch(maingamemanager.RunningMode)
 				{
 				case GameMode.Arcade:
-					maingamemanager.TimeAttackTotalTimesPlayed++;
-					gamesavemanager.UpdateIntDataInDevice("TimeAttackTotalTimesPlayed",maingamemanager.TimeAttackTotalTimesPlayed, false);
-					
+					if(!maingamemanager.IsCashPlay)
+					{
+						maingamemanager.TimeAttackTotalTimesPlayed++;
+						gamesavemanager.UpdateIntDataInDevice("TimeAttackTotalTimesPlayed",maingamemanager.TimeAttackTotalTimesPlayed, false);
+					}
 					break;
 				case GameMode.SuddenDeath:
 					maingamemanager.SuddenDeathTotalTimesPlayed++;

@@ -76,7 +76,7 @@ public class SpectrumAnalyzer : MonoBehaviour
 		returnArray[0] = freq1SetVariance/(10);
 		returnArray[1] = freq2SetVariance/(20);
 		returnArray[2] = freq3SetVariance/(20);
-		returnArray[3] = freq2SetVariance/(20);
+		returnArray[3] = freq4SetVariance/(20);
 		returnArray[4] = (freq2SetVariance - 5)/(10);
 		returnArray[5] = (freq3SetVariance - 5)/(10);
 		

@@ -87,6 +87,13 @@ namespace UnityEngine
 			offsets[name] = offset;
 		}
 
+		/// <summary>The offset last set under this name, zero when none was set.</summary>
+		public Vector2 GetTextureOffset(string name)
+		{
+			Vector2 offset;
+			return offsets.TryGetValue(name, out offset) ? offset : new Vector2(0f, 0f);
+		}
+
 		public void SetColor(string name, Color color)
 		{
 			colors[name] = color;

@@ -395,10 +395,10 @@ namespace UnityEngine
 	}
 
 	/// <summary>Downloads the bytes at a file:// or http(s) URL while it is constructed.</summary>
-	public class WWW
+	public class WWW : IDisposable
 	{
 		static readonly HttpClient client = new HttpClient();
-		readonly byte[] m_Bytes = new byte[0];
+		byte[] m_Bytes = new byte[0];
 
 		public WWW(string url)
 		{
@@ -419,6 +419,12 @@ namespace UnityEngine
 		public Texture2D texture
 		{
 			get { return new Texture2D { bytes = m_Bytes }; }
+		}
+
+		/// <summary>Lets go of the downloaded bytes.</summary>
+		public void Dispose()
+		{
+			m_Bytes = new byte[0];
 		}
 	}
 }

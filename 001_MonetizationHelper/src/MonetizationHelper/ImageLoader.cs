@@ -16,6 +16,7 @@ namespace MonetizationHelper
 	        yield return www;
 	        // Requires a GUITexture on this object.
 	        gameObject.GetComponent<GUITexture>().texture = www.texture; 
+	        www.Dispose();
 	    }
 	}
 }
