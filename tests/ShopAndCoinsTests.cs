@@ -75,7 +75,7 @@ public class ShopAndCoinsTests
 		Assert.Contains("ShopScreen_1(Clone)", TestGame.ScreenNames(host));
 		Assert.Equal(0, Saved("BallisAvailable2"));
 
-		// The next start dresses the court in the arena bought, on all seven of its materials.
+		// The next start dresses the court in the arena bought, down to its seventh material.
 		TestGame.AtMainMenu(prefs: prefs);
 		BallandEnvironmentManager bem = BallandEnvironmentManager.instance;
 		Assert.Same(bem.TotalEnvironments[1].EnvironmentTexture1, bem.EnvironmentMaterial7.mainTexture);
